@@ -11,7 +11,6 @@ using DevExpress.XtraTreeList.Nodes;
 using System.Diagnostics;
 using DevExpress.XtraGrid.Columns;
 using SynchPST.Properties;
-using SynchPST.DataSet1TableAdapters;
 
 namespace SynchPST
 {

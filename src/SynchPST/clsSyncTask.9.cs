@@ -24,21 +24,6 @@ using Redemption;
 namespace SynchPST {
     public partial class clsSyncTask : XPObject {
 
-        public delegate void ProgressMaxHandler(int intProgressMax);
-        public delegate void ProgressMinHandler(int intProgressMin);
-        public delegate void ProgressValueHandler(int intProgressValue);
-        public delegate void ProgressValueSpeedHandler(string strItemsPerSecond);
-        public delegate void ProgressGesamtHandler(string strProgressGesamt);
-        public delegate void ProgressCaptionHandler(string strCaption, bool bolSource);
-        public delegate void ProgressStartTimeHandler(DateTime datStart);
-        public delegate void ProgressEndTimeHandler(DateTime datEnd);
-        public delegate void HideProgressBarHandler(bool bolHide);
-        public delegate void GlobalProgressMaxHandler(int intNumber);
-        public delegate void GlobalProgressMinHandler(int intNumber);
-        public delegate void GlobalProgressValueHandler(int intCounter);
-        public delegate void GlobalProgressCaptionHandler(string strFolderName, bool bolSource);
-        public delegate void GlobalProgressHideHandler(bool bolHide);
-
         public enum ProSettingCalendarOptions {
             SynchronizeAll = 0,
             SynchronizeOnlyFollwing = 1

@@ -1082,6 +1082,15 @@ namespace SynchPST.Properties {
         }
         
         /// <summary>
+        ///   Looks up the licence parameters that the licence provider checks keys with.
+        /// </summary>
+        internal static string LicenseParameters {
+            get {
+                return ResourceManager.GetString("LicenseParameters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to City.
         /// </summary>
         internal static string MailingAddressCity {
@@ -2096,14 +2105,12 @@ namespace SynchPST.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to This copy is not licensed. There are {0} {1} left for evaluation!{2}.
+        ///   Looks up a localized string similar to This copy is not licensed. There are {0} {1} left for evaluation!.
         /// </summary>
         internal static string ThisCopyIsNotLicensedThereAreX0X1LeftForEv {
             get {
-                // This text holds three items, {0}, {1} and {2}. string.Format throws
-                // FormatException if it gets fewer than three arguments. For example, Format(text,
-                // 5, "days", "") gives "This copy is not licensed. There are 5 days left for
-                // evaluation!".
+                // This text holds two items, {0} and {1}. For example, Format(text, 5, "days")
+                // gives "This copy is not licensed. There are 5 days left for evaluation!".
                 return ResourceManager.GetString("ThisCopyIsNotLicensedThereAreX0X1LeftForEv", resourceCulture);
             }
         }
@@ -2366,24 +2373,21 @@ namespace SynchPST.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} of {xx} are examined.
+        ///   Looks up a localized string similar to {0} of {1} are examined.
         /// </summary>
         internal static string X0ofXXareExamined {
             get {
-                // string.Format throws FormatException on "{xx}", because a format item must begin
-                // with a numeric index. The {0} item can only go through Format once "{xx}" is no
-                // longer in the text.
+                // Format(text, 3, 10) gives "3 of 10 are examined".
                 return ResourceManager.GetString("X0ofXXareExamined", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} of {xx} are processed.
+        ///   Looks up a localized string similar to {0} are processed.
         /// </summary>
         internal static string X0ofXXareProcessed {
             get {
-                // This text contains "{xx}", which string.Format rejects with FormatException,
-                // just as in X0ofXXareExamined.
+                // Its callers pass one value, the count so far.
                 return ResourceManager.GetString("X0ofXXareProcessed", resourceCulture);
             }
         }
@@ -2408,12 +2412,11 @@ namespace SynchPST.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to X of {xx} are indexed.
+        ///   Looks up a localized string similar to {0} of {1} are indexed.
         /// </summary>
         internal static string XXXofXXWereIndexed {
             get {
-                // This text contains "{xx}" and no numeric item, so passing it to string.Format
-                // throws FormatException.
+                // Format(text, 3, 10) gives "3 of 10 are indexed".
                 return ResourceManager.GetString("XXXofXXWereIndexed", resourceCulture);
             }
         }
@@ -2525,12 +2528,11 @@ namespace SynchPST.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 0 of {xx} Jobs executed.
+        ///   Looks up a localized string similar to 0 of {0} Jobs executed.
         /// </summary>
         internal static string ZeroOfXJobsExecuted {
             get {
-                // This text contains "{xx}" and no numeric item, so string.Format throws
-                // FormatException on it. The leading "0" is literal text.
+                // {0} is the number of jobs. The leading "0" is literal text.
                 return ResourceManager.GetString("ZeroOfXJobsExecuted", resourceCulture);
             }
         }
