@@ -536,7 +536,7 @@ namespace SynchPST
                 showDialog = true;
 
                 //4.2 RemoteLogon
-                myRemoteSession.Logon("daltaFen", clsUtilities.missing, clsUtilities.missing, showDialog, clsUtilities.missing, true);
+                myRemoteSession.Logon("wisSynchPST", clsUtilities.missing, clsUtilities.missing, showDialog, clsUtilities.missing, true);
                 if (myRemoteSession.LoggedOn)
                 {
                     State = SyncState.LoggedOnRemote;

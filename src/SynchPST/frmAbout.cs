@@ -62,6 +62,8 @@ namespace SynchPST
         private void frmAbout_Load(object sender, EventArgs e)
         {
             this.lblVersion.Text = string.Format("Version: {0}", clsUtilities.GetAssemblyVersion());
+            this.hyperlinkEmail.EditValue = Properties.Settings.Default.SupportEmailAddress;
+            this.linkInternet.EditValue = Properties.Settings.Default.HomePageUrl;
         }       
     }
 }

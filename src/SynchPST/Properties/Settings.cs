@@ -269,6 +269,14 @@ namespace SynchPST.Properties {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8765/synchpst/renewal")]
+        public string RenewalPageUrl {
+            get {
+                return ((string)(this["RenewalPageUrl"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8765/synchpst/version")]
         public string UpdateCheckUrl {
             get {
