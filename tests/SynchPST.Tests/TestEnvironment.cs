@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute { }
+}
+
+namespace SynchPST.Tests
+{
+    /// <summary>
+    /// Gives the whole test run a home of its own before anything reads it: per-user data,
+    /// settings, the registry and the Outlook profile live under a fresh folder, and the
+    /// desktop's opener is a script that records what it was asked to open.
+    /// </summary>
+    internal static class TestEnvironment
+    {
+        public static string Root { get; private set; }
+        public static string OpenedFile { get; private set; }
+
+        [ModuleInitializer]
+        internal static void Initialize()
+        {
+            Root = Path.Combine(Path.GetTempPath(), "synchpst-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Root);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
+            Environment.SetEnvironmentVariable("SYNCHPST_OUTLOOK_PROFILE", Path.Combine(Root, "profile.xml"));
+            NewDataFolder();
+
+            string bin = Path.Combine(Root, "bin");
+            Directory.CreateDirectory(bin);
+            OpenedFile = Path.Combine(Root, "opened.txt");
+            string opener = Path.Combine(bin, "xdg-open");
+            File.WriteAllText(opener, "#!/bin/sh\necho \"$@\" >> '" + OpenedFile + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + opener + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>
+        /// Points the per-user data folder (settings database, logs) at a new empty folder and
+        /// returns it.
+        /// </summary>
+        public static string NewDataFolder()
+        {
+            string data = Path.Combine(Root, "data-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+            return data;
+        }
+    }
+}
