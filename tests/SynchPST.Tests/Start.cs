@@ -34,12 +34,16 @@ namespace SynchPST.Tests
             return data;
         }
 
-        /// <summary>Runs Program.Main until it returns.</summary>
+        /// <summary>
+        /// Runs Program.Main until it returns. Main ends with Application.Exit, whose quit message
+        /// would end the next start's first dialog at once; it is taken from the queue here.
+        /// </summary>
         public static void Run(params string[] args)
         {
             typeof(clsGlobal).Assembly.GetType("SynchPST.Program")
                 .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, null);
+            Application.DoEvents();
         }
 
         /// <summary>Writes the hand-written store file of that name (Data/) into the folder.</summary>
