@@ -18,7 +18,7 @@ namespace SynchPST
         /// <summary>
         /// Length of the evaluation period in days.
         /// </summary>
-        private const int cintEvaluationDays = 30;
+        internal const int cintEvaluationDays = 30;
 
         public static EncryptedLicenseProvider provider;
 

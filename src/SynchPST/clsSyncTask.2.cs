@@ -164,7 +164,7 @@ namespace SynchPST
                 sb.Append(System.Environment.NewLine);
                 sb.Append(SynchPST.Properties.Resources.WeHopeYouEnjoy);
                 sb.Append(System.Environment.NewLine);
-                sb.Append(SynchPST.Properties.Resources.ThisProgramIsNotFree);
+                sb.Append(string.Format(SynchPST.Properties.Resources.ThisProgramIsNotFree, clsLicenseInformation.cintEvaluationDays, SynchPST.Properties.Resources.Days));
                 sb.Append(System.Environment.NewLine);
                 sb.Append(SynchPST.Properties.Resources.BuyingSynchPstIsSimple);
                 sb.Append(System.Environment.NewLine);
