@@ -764,7 +764,7 @@ namespace SynchPST.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *.*... .
+        ///   Looks up a localized string similar to Only the professional edition opens password protected pst files.{0}Do you want to upgrade now?.
         /// </summary>
         internal static string FormatValue {
             get {
