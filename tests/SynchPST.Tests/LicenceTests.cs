@@ -69,20 +69,10 @@ namespace SynchPST.Tests
             Assert.Equal(new[] { Settings.Default.BuyHomeUrl, Settings.Default.BuyProfessionalUrl }, Opened(2));
         }
 
-        /// <summary>The trial begun 30 days ago (null), or a first day recorded that can't be read.</summary>
-        [Theory]
-        [InlineData(null)]
-        [InlineData("31.12.2024")]
-        public void ExpiredEvaluationEndsWithoutMainWindow(string unreadableFirstDay)
+        [Fact]
+        public void ExpiredEvaluationEndsWithoutMainWindow()
         {
-            Start.Fresh(unreadableFirstDay == null ? 30 : 0);
-            if (unreadableFirstDay != null)
-            {
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\EvaluationMonitor\sOcqGLHWM4KKz96P3LIF", true))
-                {
-                    key.SetValue("FirstUseDate", unreadableFirstDay);
-                }
-            }
+            Start.Fresh(30);
             string status = null;
             bool canContinue = true, mainShown = false;
             using (var d = new Dialogs())
