@@ -27,6 +27,11 @@ namespace SynchPST.Tests
             Directory.CreateDirectory(Root);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
+            // Mono keeps the current user's registry under the home folder, which it reads once at
+            // start-up; its store folder is pointed at the tests' own before the first use.
+            typeof(Microsoft.Win32.RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler")
+                .GetField("user_store", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, Path.Combine(Root, "user-registry"));
             Environment.SetEnvironmentVariable("SYNCHPST_OUTLOOK_PROFILE", Path.Combine(Root, "profile.xml"));
             NewDataFolder();
 
