@@ -63,6 +63,12 @@ namespace SynchPST
 							mySyncFolder.TargetEntryId = rdoTargetFolder.EntryID;
 							mySyncFolder.TargetStoreId = rdoTargetFolder.StoreID;
 						}
+						// A folder missing on one side still has its store there, so the last sync time
+						// saved for the store pair is found when a deleted folder is checked.
+						if (rdoSourceFolder == null)
+							mySyncFolder.SourceStoreId = this.mySourceStore.EntryID;
+						if (rdoTargetFolder == null)
+							mySyncFolder.TargetStoreId = this.myTargetStore.EntryID;
 
 						DateTime t1 = System.DateTime.Now;
 
