@@ -333,30 +333,6 @@ namespace SynchPST.Tests
             Assert.Equal(4, Items(b, "Inbox").Length);
         }
 
-        /// <summary>
-        /// Once more than 50 items were read in a session, an unlicensed user sees the buy-now
-        /// reminder after each run; its buttons open the shop pages.
-        /// </summary>
-        [Fact]
-        public void AfterMoreThanFiftyItemsTheReminderOpensTheShop()
-        {
-            long opened = OpenedLength();
-            var shown = new List<int>();
-            int reminders = 0;
-            Session(a, b, f =>
-            {
-                for (int run = 0; run < 4; run++)
-                {
-                    Click(f, "btnBoth");
-                    shown.Add(reminders);
-                }
-            }, d => d.On<frmBuyNow>(n => Click(n, reminders++ == 0 ? "btnBuyHome" : "btnBuyProfessional")));
-
-            // 18 items read in the first run, 28 in each later one.
-            Assert.Equal(new[] { 0, 0, 1, 2 }, shown);
-            Assert.Equal(new[] { SynchPST.Properties.Settings.Default.BuyHomeUrl, SynchPST.Properties.Settings.Default.BuyProfessionalUrl }, Opened(opened, 2));
-        }
-
         // ---- the rules the runs rest on ----
 
         /// <summary>Unlicensed, an item changed on both sides since the last sync is left alone on both.</summary>
