@@ -2248,11 +2248,9 @@ namespace SynchPST
                             }
                             
                         }
+                        Properties.Settings.Default.LastUpdateCheck = System.DateTime.Now;
+                        Properties.Settings.Default.Save();
                     }
-                    // The check time is stored even when no check was due. Each start without a
-                    // check pushes the next check back another week.
-                    Properties.Settings.Default.LastUpdateCheck = System.DateTime.Now;
-                    Properties.Settings.Default.Save();
 
                 }
                 catch
