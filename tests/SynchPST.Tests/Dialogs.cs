@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -125,7 +127,15 @@ namespace SynchPST.Tests
                         }
                     }
                     Action<Form> act = rule != null ? rule.Act : (Action<Form>)(m => m.DialogResult = DefaultAnswer(m));
-                    f.BeginInvoke(new MethodInvoker(() => act(f)));
+                    f.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        // A form that pumps messages while it loads is acted on once it is shown:
+                        // under Mono, closing it during its Load leaves its message loop stuck.
+                        if (new StackTrace().GetFrames().Any(x => x.GetMethod().Name == "OnLoad"))
+                            f.Shown += (s, e) => f.BeginInvoke(new MethodInvoker(() => act(f)));
+                        else
+                            act(f);
+                    }));
                 }
             }
         }

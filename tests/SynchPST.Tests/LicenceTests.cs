@@ -43,7 +43,7 @@ namespace SynchPST.Tests
         public void LaterDayShowsTrialDialogFirstThenMainWindowWithDaysLeft()
         {
             Start.Fresh(29);
-            File.Delete(TestEnvironment.OpenedFile);
+            TestEnvironment.ForgetOpened();
             string status = null, footer = null;
             bool trialBeforeMain = false;
             using (var d = new Dialogs())
@@ -66,7 +66,7 @@ namespace SynchPST.Tests
             Assert.True(trialBeforeMain);
             Assert.Contains("Evaluation Mode: 1 Day(s) left.", status);
             Assert.Equal("This copy is not licensed. There are 1 Day left for evaluation!", footer);
-            Assert.Equal(new[] { Settings.Default.BuyHomeUrl, Settings.Default.BuyProfessionalUrl }, Opened(2));
+            TestEnvironment.AssertOpened(Settings.Default.BuyHomeUrl, Settings.Default.BuyProfessionalUrl);
         }
 
         [Fact]
@@ -161,7 +161,7 @@ namespace SynchPST.Tests
         public void ProfessionalFeaturesStayLockedWhileUnlicensed()
         {
             Start.Fresh();
-            File.Delete(TestEnvironment.OpenedFile);
+            TestEnvironment.ForgetOpened();
             const string mruKey = @"Software\Zaldedor\SynchPST\Settings";
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(mruKey))
             {
@@ -205,14 +205,14 @@ namespace SynchPST.Tests
             }
             Assert.Equal(new[] { false, false, false }, enabled);
             Assert.False(proControlsEnabled);
-            Assert.Equal(new[] { Settings.Default.BuyUpgradeUrl, Settings.Default.BuyUpgradeUrl }, Opened(2));
+            TestEnvironment.AssertOpened(Settings.Default.BuyUpgradeUrl, Settings.Default.BuyUpgradeUrl);
         }
 
         [Fact]
         public void ExchangeMailboxAndPasswordProtectedStoreAreRefusedWithUpgradeOffer()
         {
             string data = Start.Fresh();
-            File.Delete(TestEnvironment.OpenedFile);
+            TestEnvironment.ForgetOpened();
             string profile = Environment.GetEnvironmentVariable("SYNCHPST_OUTLOOK_PROFILE");
             File.WriteAllText(Path.Combine(data, "mailbox.xml"), "<store name=\"Mailbox\"/>");
             File.WriteAllText(profile, "<profile><store path=\"mailbox.xml\" mailbox=\"true\"/></profile>".Replace("mailbox.xml", Path.Combine(data, "mailbox.xml")));
@@ -260,14 +260,14 @@ namespace SynchPST.Tests
             }
             Assert.True(exchangeDialogStaysOpen);
             Assert.False(passwordAsked);
-            Assert.Equal(new[] { Settings.Default.BuyProfessionalUrl, Settings.Default.BuyUpgradeUrl }, Opened(2));
+            TestEnvironment.AssertOpened(Settings.Default.BuyProfessionalUrl, Settings.Default.BuyUpgradeUrl);
         }
 
         [Fact]
         public void BuyNowReminderAfterSyncOfMoreThan50ItemsOpensShopPages()
         {
             string data = Start.Fresh();
-            File.Delete(TestEnvironment.OpenedFile);
+            TestEnvironment.ForgetOpened();
             var xml = new StringBuilder("<store name=\"Many\"><folder name=\"Inbox\" type=\"mail\">");
             for (int i = 0; i < 51; i++)
             {
@@ -306,20 +306,7 @@ namespace SynchPST.Tests
             }
             Assert.Equal(2, reminders.Count);
             Assert.Contains("used for a period of 30 days before it expires", reminders[0]);
-            Assert.Equal(new[] { Settings.Default.BuyHomeUrl, Settings.Default.BuyProfessionalUrl }, Opened(2));
-        }
-
-        /// <summary>The addresses the desktop's opener was asked to open, once there are as many as expected.</summary>
-        private static string[] Opened(int count)
-        {
-            DateTime until = DateTime.Now.AddSeconds(10);
-            string[] lines = new string[0];
-            while (lines.Length < count && DateTime.Now < until)
-            {
-                Thread.Sleep(50);
-                lines = File.Exists(TestEnvironment.OpenedFile) ? File.ReadAllLines(TestEnvironment.OpenedFile) : lines;
-            }
-            return lines;
+            TestEnvironment.AssertOpened(Settings.Default.BuyHomeUrl, Settings.Default.BuyProfessionalUrl);
         }
     }
 }

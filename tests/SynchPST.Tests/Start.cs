@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -34,16 +36,33 @@ namespace SynchPST.Tests
             return data;
         }
 
+        // The program reads its arguments from the process's command line, which Mono lets the
+        // tests set.
+        [DllImport("__Internal")]
+        private static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
         /// <summary>
-        /// Runs Program.Main until it returns. Main ends with Application.Exit, whose quit message
-        /// would end the next start's first dialog at once; it is taken from the queue here.
+        /// Runs Program.Main, with the given arguments on its command line (none: an empty one, as
+        /// a user starts it), until it returns.
         /// </summary>
         public static void Run(params string[] args)
         {
-            typeof(clsGlobal).Assembly.GetType("SynchPST.Program")
-                .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, null);
-            Application.DoEvents();
+            string[] old = Environment.GetCommandLineArgs();
+            string[] argv = new[] { old[0] }.Concat(args).ToArray();
+            mono_runtime_set_main_args(argv.Length, argv);
+            try
+            {
+                typeof(clsGlobal).Assembly.GetType("SynchPST.Program")
+                    .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, null);
+                // Main ends with Application.Exit, whose quit message would end the next start's
+                // first dialog at once; it is taken from the queue here.
+                Application.DoEvents();
+            }
+            finally
+            {
+                mono_runtime_set_main_args(old.Length, old);
+            }
         }
 
         /// <summary>Writes the hand-written store file of that name (Data/) into the folder.</summary>

@@ -108,14 +108,14 @@ namespace SynchPST.Tests
         {
             Start.Fresh();
             Settings.Default.LastUpdateCheck = DateTime.Now;
-            App.ForgetOpened();
+            TestEnvironment.ForgetOpened();
             using (var server = new UpdateServer("99.0.0.0"))
             {
                 App.Run(f => App.Menu(f, "Help", "Check for updates"),
                     d => d.OnMessage("new update", DialogResult.Yes));
                 Assert.Equal(1, server.Requests);
             }
-            App.WaitOpened(Settings.Default.DownloadPageUrl);
+            TestEnvironment.AssertOpened(Settings.Default.DownloadPageUrl);
         }
 
         [Theory]
@@ -163,21 +163,20 @@ namespace SynchPST.Tests
         public void HomepageAndBuyMenusOpenTheirPages()
         {
             Start.Fresh();
-            App.ForgetOpened();
+            TestEnvironment.ForgetOpened();
             App.Run(f =>
             {
                 App.Menu(f, "Help", "Homepage");
                 App.Menu(f, "Help", Resources.BuyNowSynchPST);
             });
-            App.WaitOpened(Settings.Default.HomePageUrl);
-            App.WaitOpened(Settings.Default.BuyProfessionalUrl);
+            TestEnvironment.AssertOpened(Settings.Default.HomePageUrl, Settings.Default.BuyProfessionalUrl);
         }
 
         [Fact]
         public void AboutShowsTheVersionAndItsMailLinkOpensAMailAddress()
         {
             Start.Fresh();
-            App.ForgetOpened();
+            TestEnvironment.ForgetOpened();
             string version = null;
             App.Run(f => App.Menu(f, "Help", "About SynchPST for Outlook"), d => d.On<frmAbout>(a =>
             {
@@ -186,7 +185,7 @@ namespace SynchPST.Tests
                 App.Field<HyperLinkEdit>(a, "hyperlinkEmail").ClickLink();
             }));
             Assert.Equal("Version: " + clsUtilities.GetAssemblyVersion(), version);
-            App.WaitOpened("mailto:" + Settings.Default.SupportEmailAddress);
+            TestEnvironment.AssertOpened("mailto:" + Settings.Default.SupportEmailAddress);
         }
     }
 
@@ -213,46 +212,23 @@ namespace SynchPST.Tests
     /// </summary>
     internal static class App
     {
-        // The program reads its arguments from the process's command line, which Mono lets the
-        // tests set.
-        [DllImport("__Internal")]
-        private static extern int mono_runtime_set_main_args(int argc, string[] argv);
-
         /// <summary>
         /// Runs the program with the given arguments (none: an empty command line), calls main on
         /// its main window, then closes the window unless main did; rethrows what main threw.
         /// </summary>
         public static void Run(Action<frmMain> main, Action<Dialogs> rules = null, params string[] args)
         {
-            string[] old = Environment.GetCommandLineArgs();
-            string[] argv = new[] { old[0] }.Concat(args).ToArray();
-            mono_runtime_set_main_args(argv.Length, argv);
             Exception failure = null;
-            try
+            using (var d = new Dialogs())
             {
-                using (var d = new Dialogs())
+                rules?.Invoke(d);
+                d.On<frmMain>(f =>
                 {
-                    rules?.Invoke(d);
-                    Action<frmMain> act = f =>
-                    {
-                        try { main(f); }
-                        catch (Exception e) { failure = e; }
-                        finally { if (!f.IsDisposed) f.Close(); }
-                    };
-                    // The window pumps messages while it loads: act once it is shown.
-                    d.On<frmMain>(f =>
-                    {
-                        if (new StackTrace().GetFrames().Any(x => x.GetMethod().Name == "frmMain_Load"))
-                            f.Shown += (s, e) => f.BeginInvoke(new MethodInvoker(() => act(f)));
-                        else
-                            act(f);
-                    });
-                    Start.Run();
-                }
-            }
-            finally
-            {
-                mono_runtime_set_main_args(old.Length, old);
+                    try { main(f); }
+                    catch (Exception e) { failure = e; }
+                    finally { if (!f.IsDisposed) f.Close(); }
+                });
+                Start.Run(args);
             }
             if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }
@@ -280,19 +256,6 @@ namespace SynchPST.Tests
                 items = item.DropDownItems;
             }
             item.PerformClick();
-        }
-
-        /// <summary>Forgets what the desktop's opener was asked to open so far.</summary>
-        public static void ForgetOpened()
-        {
-            File.Delete(TestEnvironment.OpenedFile);
-        }
-
-        /// <summary>Waits until the desktop's opener was asked to open the target.</summary>
-        public static void WaitOpened(string target)
-        {
-            WaitFor(() => File.Exists(TestEnvironment.OpenedFile)
-                && File.ReadAllLines(TestEnvironment.OpenedFile).Contains(target));
         }
 
         public static T Field<T>(object owner, string name) => Dialogs.Field<T>(owner, name);

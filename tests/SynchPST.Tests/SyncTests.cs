@@ -306,7 +306,7 @@ namespace SynchPST.Tests
         [Fact]
         public void CancelStopsTheRunAndAFinishedRunOpensTheLogFile()
         {
-            long opened = OpenedLength();
+            TestEnvironment.ForgetOpened();
             string status = null;
             var messages = Session(a, b, f =>
             {
@@ -329,7 +329,7 @@ namespace SynchPST.Tests
             Assert.Equal("Synchronization was cancelled", status);
             Assert.Equal(new[] { "Synchronization has been aborted", "Your Outlook was synchronized successfully",
                 "Synchronization was successful" + Environment.NewLine + "Do you want to have a look at the log file?" }, messages);
-            Assert.Equal(new[] { Path.Combine(clsUtilities.GetLogFolderPath(), "SynchPST-Textlog.txt") }, Opened(opened, 1));
+            TestEnvironment.AssertOpened(Path.Combine(clsUtilities.GetLogFolderPath(), "SynchPST-Textlog.txt"));
             Assert.Equal(4, Items(b, "Inbox").Length);
         }
 
@@ -414,25 +414,6 @@ namespace SynchPST.Tests
 
             Assert.Equal(new[] { "Please select folders" }, messages);
             Assert.Equal(before, File.ReadAllText(b));
-        }
-
-        private static long OpenedLength()
-        {
-            return File.Exists(TestEnvironment.OpenedFile) ? new FileInfo(TestEnvironment.OpenedFile).Length : 0;
-        }
-
-        /// <summary>Waits for the desktop's opener to be asked count times since from; returns what it was asked.</summary>
-        private static string[] Opened(long from, int count)
-        {
-            string[] lines = new string[0];
-            for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end && lines.Length < count; System.Threading.Thread.Sleep(50))
-            {
-                if (File.Exists(TestEnvironment.OpenedFile))
-                {
-                    lines = File.ReadAllText(TestEnvironment.OpenedFile).Substring((int)from).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                }
-            }
-            return lines;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace System.Runtime.CompilerServices
@@ -18,7 +19,7 @@ namespace SynchPST.Tests
     internal static class TestEnvironment
     {
         public static string Root { get; private set; }
-        public static string OpenedFile { get; private set; }
+        private static string OpenedFile;
 
         [ModuleInitializer]
         internal static void Initialize()
@@ -42,6 +43,26 @@ namespace SynchPST.Tests
             File.WriteAllText(opener, "#!/bin/sh\necho \"$@\" >> '" + OpenedFile + "'\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + opener + "\"").WaitForExit();
             Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>Forgets what the desktop's opener was asked to open so far.</summary>
+        public static void ForgetOpened()
+        {
+            File.Delete(OpenedFile);
+        }
+
+        /// <summary>
+        /// Asserts that since ForgetOpened the desktop's opener was asked to open just these, in
+        /// any order (openers run side by side); waits 10 s at most for them.
+        /// </summary>
+        public static void AssertOpened(params string[] targets)
+        {
+            string[] lines = new string[0];
+            for (DateTime end = DateTime.Now.AddSeconds(10); lines.Length < targets.Length && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+            {
+                lines = File.Exists(OpenedFile) ? File.ReadAllLines(OpenedFile) : lines;
+            }
+            Xunit.Assert.Equal(targets.OrderBy(t => t, StringComparer.Ordinal), lines.OrderBy(t => t, StringComparer.Ordinal));
         }
 
         /// <summary>
