@@ -58,6 +58,27 @@ namespace SynchPST.Tests
             return this;
         }
 
+        /// <summary>Answers the store dialogs, one after the other, with these store files.</summary>
+        public Dialogs PickStoreFiles(params string[] paths)
+        {
+            var queue = new Queue<string>(paths);
+            return On<frmSelectDataStore>(f => ChooseStoreFile(f, queue.Dequeue()));
+        }
+
+        /// <summary>Chooses a store file ("other file") in the store dialog and clicks OK.</summary>
+        public static void ChooseStoreFile(frmSelectDataStore f, string path)
+        {
+            Field<DevExpress.XtraEditors.LabelControl>(f, "lblOtherPstFile").Text = path;
+            Field<RadioButton>(f, "rbtnOtherPstFile").Checked = true;
+            Click(f, "btnOK");
+        }
+
+        /// <summary>Clicks the named button of a form.</summary>
+        public static void Click(Form f, string button)
+        {
+            Field<DevExpress.XtraEditors.SimpleButton>(f, button).PerformClick();
+        }
+
         public static bool IsMessageBox(Form f)
         {
             return f.GetType().Name == "MessageBoxForm";

@@ -51,9 +51,9 @@ namespace SynchPST.Tests
                 d.On<frmTrial>(f =>
                 {
                     status = Dialogs.Field<Label>(f, "lblStatus").Text;
-                    Dialogs.Field<SimpleButton>(f, "btnBuyHome").PerformClick();
-                    Dialogs.Field<SimpleButton>(f, "btnBuyProfessional").PerformClick();
-                    Dialogs.Field<SimpleButton>(f, "btnContinue").PerformClick();
+                    Dialogs.Click(f, "btnBuyHome");
+                    Dialogs.Click(f, "btnBuyProfessional");
+                    Dialogs.Click(f, "btnContinue");
                 });
                 d.On<frmMain>(f =>
                 {
@@ -81,7 +81,7 @@ namespace SynchPST.Tests
                 {
                     status = Dialogs.Field<Label>(f, "lblStatus").Text;
                     canContinue = Dialogs.Field<SimpleButton>(f, "btnContinue").Visible;
-                    Dialogs.Field<SimpleButton>(f, "btnClose").PerformClick();
+                    Dialogs.Click(f, "btnClose");
                 });
                 d.On<frmMain>(f => { mainShown = true; f.Close(); });
                 Start.Run();
@@ -104,10 +104,10 @@ namespace SynchPST.Tests
                     canContinue = Dialogs.Field<SimpleButton>(f, "btnContinue").Visible;
                     Dialogs.Field<TextEdit>(f, "txtName").Text = "Ann Smith";
                     Dialogs.Field<TextEdit>(f, "txtEmail").Text = "ann@example.org";
-                    Dialogs.Field<SimpleButton>(f, "btnEnterLicense").PerformClick();
+                    Dialogs.Click(f, "btnEnterLicense");
                     Dialogs.Field<TextEdit>(f, "txtLicenseKey").Text = "ABCD-EFGH-IJKL-MNOP";
-                    Dialogs.Field<SimpleButton>(f, "btnEnterLicense").PerformClick();
-                    Dialogs.Field<SimpleButton>(f, "btnClose").PerformClick();
+                    Dialogs.Click(f, "btnEnterLicense");
+                    Dialogs.Click(f, "btnClose");
                 });
                 d.On<frmMain>(f =>
                 {
@@ -231,17 +231,17 @@ namespace SynchPST.Tests
                         bool exchange = pick++ == 0;
                         Dialogs.Field<LabelControl>(f, "lblOtherPstFile").Text = locked;
                         Dialogs.Field<RadioButton>(f, exchange ? "rbtnExchange" : "rbtnOtherPstFile").Checked = true;
-                        Dialogs.Field<SimpleButton>(f, "btnOK").PerformClick();
+                        Dialogs.Click(f, "btnOK");
                         if (exchange)
                         {
                             exchangeDialogStaysOpen = f.Visible;
-                            Dialogs.Field<SimpleButton>(f, "btnCancel").PerformClick();
+                            Dialogs.Click(f, "btnCancel");
                         }
                     });
                     d.On<frmMain>(f =>
                     {
-                        Dialogs.Field<SimpleButton>(f, "btnSearchSource").PerformClick();
-                        Dialogs.Field<SimpleButton>(f, "btnSearchSource").PerformClick();
+                        Dialogs.Click(f, "btnSearchSource");
+                        Dialogs.Click(f, "btnSearchSource");
                         f.Close();
                     });
                     Start.Run();
@@ -277,29 +277,23 @@ namespace SynchPST.Tests
             File.WriteAllText(stores[0], xml.Append("</folder></store>").ToString());
             var buttons = new Queue<string>(new[] { "btnBuyHome", "btnBuyProfessional" });
             var reminders = new List<string>();
-            int pick = 0;
             using (var d = new Dialogs())
             {
-                d.On<frmSelectDataStore>(f =>
-                {
-                    Dialogs.Field<LabelControl>(f, "lblOtherPstFile").Text = stores[pick++];
-                    Dialogs.Field<RadioButton>(f, "rbtnOtherPstFile").Checked = true;
-                    Dialogs.Field<SimpleButton>(f, "btnOK").PerformClick();
-                });
-                d.On<frmPreview>(f => Dialogs.Field<SimpleButton>(f, "btnProceed").PerformClick());
+                d.PickStoreFiles(stores[0], stores[1]);
+                d.On<frmPreview>(f => Dialogs.Click(f, "btnProceed"));
                 d.On<frmBuyNow>(f =>
                 {
                     reminders.Add(f.MessageText);
-                    Dialogs.Field<SimpleButton>(f, buttons.Dequeue()).PerformClick();
+                    Dialogs.Click(f, buttons.Dequeue());
                 });
                 d.On<frmMain>(f =>
                 {
-                    Dialogs.Field<SimpleButton>(f, "btnSearchSource").PerformClick();
-                    Dialogs.Field<SimpleButton>(f, "btnSearchTarget").PerformClick();
+                    Dialogs.Click(f, "btnSearchSource");
+                    Dialogs.Click(f, "btnSearchTarget");
                     var tree = Dialogs.Field<TreeList>(f, "trvSource");
                     tree.UserClickCheckBox(tree.Nodes[0]);
-                    Dialogs.Field<SimpleButton>(f, "btnRight").PerformClick();
-                    Dialogs.Field<SimpleButton>(f, "btnRight").PerformClick();
+                    Dialogs.Click(f, "btnRight");
+                    Dialogs.Click(f, "btnRight");
                     f.Close();
                 });
                 Start.Run();

@@ -16,26 +16,20 @@ namespace SynchPST.Tests
             string dir = Path.Combine(Start.Fresh(), "stores");
             string left = Start.StoreFile("left.xml", dir, "left.pst");
             string right = Start.StoreFile("right.xml", dir, "right.pst");
-            int pick = 0;
             string sourceId = null, targetId = null, folders = null;
             App.Run(f =>
             {
                 clsSyncTask task = App.Field<clsSyncTask>(f, "mySyncTask");
                 Assert.Same(task, XpoDefault.Session.FindObject<clsSyncTask>(CriteriaOperator.Parse("[SyncTaskName] = ?", "Default")));
-                App.Field<SimpleButton>(f, "btnSearchSource").PerformClick();
-                App.Field<SimpleButton>(f, "btnSearchTarget").PerformClick();
+                Dialogs.Click(f, "btnSearchSource");
+                Dialogs.Click(f, "btnSearchTarget");
                 TreeList tree = App.Field<TreeList>(f, "trvSource");
                 tree.UserClickCheckBox(tree.Nodes[0]);
-                App.Field<SimpleButton>(f, "btnRight").PerformClick();
+                Dialogs.Click(f, "btnRight");
                 sourceId = task.strSourceStoreId;
                 targetId = task.strTargetStoreId;
                 folders = task.GetSelectedFolders();
-            }, d => d.On<frmSelectDataStore>(s =>
-            {
-                App.Field<LabelControl>(s, "lblOtherPstFile").Text = pick++ == 0 ? left : right;
-                App.Field<System.Windows.Forms.RadioButton>(s, "rbtnOtherPstFile").Checked = true;
-                App.Field<SimpleButton>(s, "btnOK").PerformClick();
-            }).On<frmPreview>(p => App.Field<SimpleButton>(p, "btnProceed").PerformClick()));
+            }, d => d.PickStoreFiles(left, right).On<frmPreview>(p => Dialogs.Click(p, "btnProceed")));
             Assert.NotEmpty(folders);
 
             // A new start reads the task back and opens the stores of the last session.

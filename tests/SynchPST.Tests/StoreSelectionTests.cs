@@ -36,23 +36,18 @@ namespace SynchPST.Tests
                 .Save(Environment.GetEnvironmentVariable("SYNCHPST_OUTLOOK_PROFILE"));
 
         // The user's choices in frmSelectDataStore.
-        private static Action<frmSelectDataStore> OtherFile(string path) => f =>
-        {
-            Dialogs.Field<LabelControl>(f, "lblOtherPstFile").Text = path;
-            Dialogs.Field<RadioButton>(f, "rbtnOtherPstFile").Checked = true;
-            Dialogs.Field<SimpleButton>(f, "btnOK").PerformClick();
-        };
+        private static Action<frmSelectDataStore> OtherFile(string path) => f => Dialogs.ChooseStoreFile(f, path);
 
         private static Action<frmSelectDataStore> Recent(string path) => f =>
         {
             Dialogs.Field<ComboBox>(f, "cboRecentlyUsed").SelectedItem = path;
-            Dialogs.Field<SimpleButton>(f, "btnOK").PerformClick();
+            Dialogs.Click(f, "btnOK");
         };
 
         private static Action<frmSelectDataStore> Bound(string path) => f =>
         {
             Dialogs.Field<ListView>(f, "lvwOutlookDataFiles").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == path).Selected = true;
-            Dialogs.Field<SimpleButton>(f, "btnOK").PerformClick();
+            Dialogs.Click(f, "btnOK");
         };
 
         /// <summary>
@@ -68,7 +63,7 @@ namespace SynchPST.Tests
             {
                 foreach (var p in picks)
                 {
-                    Dialogs.Field<SimpleButton>(f, p.left ? "btnSearchSource" : "btnSearchTarget").PerformClick();
+                    Dialogs.Click(f, p.left ? "btnSearchSource" : "btnSearchTarget");
                     trees.Add(Tree(f, "trvSource", n => true) + " | " + Tree(f, "trvTarget", n => true));
                 }
                 act?.Invoke(f);

@@ -35,23 +35,17 @@ namespace SynchPST.Tests
         /// </summary>
         private static List<string> Session(string left, string right, Action<frmMain> act, Action<Dialogs> more = null)
         {
-            int pick = 0;
             Exception failed = null;
             using (var d = new Dialogs())
             {
                 more?.Invoke(d);
-                d.On<frmSelectDataStore>(f =>
-                {
-                    Dialogs.Field<LabelControl>(f, "lblOtherPstFile").Text = pick++ == 0 ? left : right;
-                    Dialogs.Field<RadioButton>(f, "rbtnOtherPstFile").Checked = true;
-                    Click(f, "btnOK");
-                });
-                d.On<frmPreview>(f => Click(f, "btnProceed"));
-                d.On<frmBuyNow>(f => Click(f, "btnBuyLater"));
+                d.PickStoreFiles(left, right);
+                d.On<frmPreview>(f => Dialogs.Click(f, "btnProceed"));
+                d.On<frmBuyNow>(f => Dialogs.Click(f, "btnBuyLater"));
                 d.On<frmMain>(f =>
                 {
-                    Click(f, "btnSearchSource");
-                    Click(f, "btnSearchTarget");
+                    Dialogs.Click(f, "btnSearchSource");
+                    Dialogs.Click(f, "btnSearchTarget");
                     TreeList trv = Dialogs.Field<TreeList>(f, "trvSource");
                     if (!trv.Nodes[0].Checked)
                     {
@@ -74,11 +68,6 @@ namespace SynchPST.Tests
                 }
                 return d.Messages;
             }
-        }
-
-        private static void Click(Form f, string button)
-        {
-            Dialogs.Field<SimpleButton>(f, button).PerformClick();
         }
 
         private static clsSyncTask Task(frmMain f)
@@ -165,13 +154,13 @@ namespace SynchPST.Tests
             string changedA = null;
             Session(right ? a : b, right ? b : a, f =>
             {
-                Click(f, button);
+                Dialogs.Click(f, button);
                 Change(a, "Inbox", "Quarterly report", "New figures.");
                 changedA = File.ReadAllText(a);
-                Click(f, button);
+                Dialogs.Click(f, button);
                 Assert.Equal(changedA, File.ReadAllText(a));
                 string afterB = File.ReadAllText(b);
-                Click(f, button);
+                Dialogs.Click(f, button);
                 Assert.Equal("0", LastJobsFound());
                 Assert.Equal(afterB, File.ReadAllText(b));
             });
@@ -192,11 +181,11 @@ namespace SynchPST.Tests
         {
             Session(a, b, f =>
             {
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
                 Change(a, "Inbox", "Quarterly report", "New figures.");
                 Change(b, "Calendar", "Team meeting", "Bring the plans.");
-                Click(f, "btnBoth");
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
                 Assert.Equal("0", LastJobsFound());
             });
 
@@ -219,7 +208,7 @@ namespace SynchPST.Tests
         [Fact]
         public void DeletionsAreMovedIntoTheOtherSidesDeletedItems()
         {
-            Session(a, b, f => Click(f, "btnBoth"));
+            Session(a, b, f => Dialogs.Click(f, "btnBoth"));
             Edit(a, s =>
             {
                 Folder(s, "Inbox").Elements("item").Single(i => Name(i) == "Lunch on Friday").Remove();
@@ -233,7 +222,7 @@ namespace SynchPST.Tests
             Session(a, b, f =>
             {
                 Task(f).CheckDeletedItems = true;
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
             });
 
             string deleted = "Deleted Items/synchpst deleted items";
@@ -260,17 +249,17 @@ namespace SynchPST.Tests
             Session(a, b, f =>
             {
                 Dialogs.Field<CheckEdit>(f, "chkPreview").Checked = true;
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
                 afterA = File.ReadAllText(a);
                 afterB = File.ReadAllText(b);
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
                 status = Dialogs.Field<DevExpress.XtraBars.BarStaticItem>(f, "stbSuccess").Caption;
             }, d => d.On<frmPreview>(p =>
             {
                 TreeList jobs = Dialogs.Field<TreeList>(p, "trlJobs");
                 if (previews++ > 0)
                 {
-                    Click(p, "btnCancel");
+                    Dialogs.Click(p, "btnCancel");
                     return;
                 }
                 foreach (var node in jobs.Nodes)
@@ -282,7 +271,7 @@ namespace SynchPST.Tests
                         jobs.UserClickCheckBox(node);
                     }
                 }
-                Click(p, "btnProceed");
+                Dialogs.Click(p, "btnProceed");
             }));
 
             Assert.Equal(2, previews);
@@ -315,15 +304,15 @@ namespace SynchPST.Tests
                 {
                     if (progress.Text == "1 of 6 jobs executed")
                     {
-                        Click(f, "btnCancel");
+                        Dialogs.Click(f, "btnCancel");
                     }
                 };
                 progress.TextChanged += cancel;
-                Click(f, "btnRight");
+                Dialogs.Click(f, "btnRight");
                 progress.TextChanged -= cancel;
                 status = Dialogs.Field<DevExpress.XtraBars.BarStaticItem>(f, "stbSuccess").Caption;
                 Assert.Equal(3, Items(b, "Inbox").Length);
-                Click(f, "btnRight");
+                Dialogs.Click(f, "btnRight");
             }, d => d.OnMessage("look at the log file", DialogResult.Yes));
 
             Assert.Equal("Synchronization was cancelled", status);
@@ -341,10 +330,10 @@ namespace SynchPST.Tests
         {
             Session(a, b, f =>
             {
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
                 Change(a, "Inbox", "Quarterly report", "Left figures.");
                 Change(b, "Inbox", "Quarterly report", "Right figures.");
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
             });
 
             Assert.Equal("Left figures.", Prop(Item(a, "Inbox", "Quarterly report"), "Body"));
@@ -362,10 +351,10 @@ namespace SynchPST.Tests
             {
                 Edit(a, s => Folder(s, "Inbox").Elements("item").Single(i => Name(i) == "Quarterly report")
                     .Elements("prop").Single(p => (string)p.Attribute("name") == "LastModificationTime").Value = "2024-06-01T00:00:00Z");
-                Click(f, "btnRight");
+                Dialogs.Click(f, "btnRight");
                 Assert.Equal("2024-03-01T09:05:00Z", Prop(Item(b, "Inbox", "Quarterly report"), "LastModificationTime"));
                 SynchPST.Properties.Settings.Default.ScanDeeply = false;
-                Click(f, "btnRight");
+                Dialogs.Click(f, "btnRight");
                 SynchPST.Properties.Settings.Default.ScanDeeply = true;
             });
 
@@ -378,7 +367,7 @@ namespace SynchPST.Tests
         {
             Edit(a, s => Folder(s, "Inbox").Add(new XElement(Folder(s, "Inbox").Elements("item").Single(i => Name(i) == "Lunch on Friday"))));
             Edit(a, s => Folder(s, "Inbox").Elements("item").Last().Elements("prop").Single(p => (string)p.Attribute("name") == "Body").Value = "Second copy.");
-            Session(a, b, f => Click(f, "btnRight"));
+            Session(a, b, f => Dialogs.Click(f, "btnRight"));
 
             Assert.Equal("Shall we try the new place?", Prop(Item(b, "Inbox", "Lunch on Friday"), "Body"));
         }
@@ -390,9 +379,9 @@ namespace SynchPST.Tests
             Session(a, b, f =>
             {
                 Task(f).CheckDeletedItems = false;
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
                 Edit(a, s => Folder(s, "Inbox").Elements("item").Single(i => Name(i) == "Holiday plans").Remove());
-                Click(f, "btnBoth");
+                Dialogs.Click(f, "btnBoth");
             });
 
             Assert.Contains("Holiday plans", Items(a, "Inbox"));
@@ -409,7 +398,7 @@ namespace SynchPST.Tests
                 TreeList trv = Dialogs.Field<TreeList>(f, "trvSource");
                 trv.UserClickCheckBox(trv.Nodes[0]);
                 before = File.ReadAllText(b);
-                Click(f, "btnRight");
+                Dialogs.Click(f, "btnRight");
             });
 
             Assert.Equal(new[] { "Please select folders" }, messages);
