@@ -11,10 +11,10 @@ namespace DevExpress.Utils
 {
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
-    public enum WordWrap { Default, Wrap, NoWrap }
-    public enum DefaultBoolean { Default, True, False }
-    public enum GroupElementLocation { Default, BeforeText, AfterText }
-    public enum ToolTipType { Default, Standard, SuperTip }
+    public enum WordWrap { Default, Wrap }
+    public enum DefaultBoolean { Default, True }
+    public enum GroupElementLocation { Default, BeforeText }
+    public enum ToolTipType { Default, SuperTip }
     public enum ToolTipLocation { Default, BottomLeft, RightTop }
 
     /// <summary>One line of a SuperToolTip; the title and separator items derive from it.</summary>
@@ -150,11 +150,11 @@ namespace DevExpress.Utils.Drawing
     public class AppearanceOptions
     {
         private readonly AppearanceObject owner;
-        private bool useFont, useBackColor, useTextOptions;
+        private bool useBackColor;
         internal AppearanceOptions(AppearanceObject owner) { this.owner = owner; }
-        public bool UseFont { get { return useFont; } set { useFont = value; owner.OnChanged(); } }
+        public bool UseFont { get; set; }
         public bool UseBackColor { get { return useBackColor; } set { useBackColor = value; owner.OnChanged(); } }
-        public bool UseTextOptions { get { return useTextOptions; } set { useTextOptions = value; owner.OnChanged(); } }
+        public bool UseTextOptions { get; set; }
     }
 
     public class TextOptions

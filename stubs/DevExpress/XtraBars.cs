@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Internal;
 
@@ -17,11 +18,7 @@ namespace DevExpress.XtraBars
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-    public class ItemClickEventArgs : EventArgs
-    {
-        public ItemClickEventArgs(BarItem item) { Item = item; }
-        public BarItem Item { get; }
-    }
+    public class ItemClickEventArgs : EventArgs { }
 
     /// <summary>A link of an item in a bar or sub-menu; beginGroup puts a separator before it.</summary>
     public class LinkPersistInfo
@@ -72,7 +69,6 @@ namespace DevExpress.XtraBars
         public int Id { get; set; }
         public string Name { get; set; }
         public object Tag { get; set; }
-        public BarManager Manager { get; set; }
 
         public event ItemClickEventHandler ItemClick;
 
@@ -97,7 +93,7 @@ namespace DevExpress.XtraBars
         /// <summary>A user's click on the item (its menu entries end here).</summary>
         internal void PerformClick()
         {
-            if (enabled) ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+            if (enabled) ItemClick?.Invoke(this, new ItemClickEventArgs());
         }
 
         internal virtual ToolStripItem CreateView(bool inStatusBar)
@@ -192,25 +188,20 @@ namespace DevExpress.XtraBars
 
         private void FillDropDown(ToolStripMenuItem v)
         {
-            foreach (ToolStripItem old in new List<ToolStripItem>(GetItems(v.DropDownItems))) old.Dispose();
+            foreach (ToolStripItem old in v.DropDownItems.Cast<ToolStripItem>().ToArray()) old.Dispose();
             v.DropDownItems.Clear();
             BarManager.AddLinks(v.DropDownItems, LinksPersistInfo, false);
-        }
-
-        private static IEnumerable<ToolStripItem> GetItems(ToolStripItemCollection c)
-        {
-            foreach (ToolStripItem i in c) yield return i;
         }
     }
 
     /// <summary>
     /// Holds the bars and items of a form. At EndInit it builds a MenuStrip from MainMenu into the
-    /// first dock control and a StatusStrip from StatusBar into the second (or onto Form itself).
+    /// first dock control and a StatusStrip from StatusBar into the second.
     /// </summary>
     public class BarManager : Component, ISupportInitialize
     {
-        internal MenuStrip menuStrip;
-        internal StatusStrip statusStrip;
+        private MenuStrip menuStrip;
+        private StatusStrip statusStrip;
 
         public BarManager(IContainer container)
         {
@@ -229,43 +220,28 @@ namespace DevExpress.XtraBars
 
         void ISupportInitialize.EndInit()
         {
-            foreach (BarItem i in Items) if (i.Manager == null) i.Manager = this;
             if (Form == null || menuStrip != null) return;
             if (MainMenu != null)
             {
                 menuStrip = new MenuStrip { Font = Form.Font };
                 AddLinks(menuStrip.Items, MainMenu.LinksPersistInfo, false);
-                Place(menuStrip, 0, DockStyle.Top);
+                Place(menuStrip, DockControls[0]);
                 if (Form is Form f) f.MainMenuStrip = menuStrip;
             }
             if (StatusBar != null)
             {
                 statusStrip = new StatusStrip { SizingGrip = false, Font = Form.Font };
                 AddLinks(statusStrip.Items, StatusBar.LinksPersistInfo, true);
-                Place(statusStrip, 1, DockStyle.Bottom);
-            }
-            for (int i = 2; i < DockControls.Count && i < 4; i++)
-            {
-                DockControls[i].Dock = i == 2 ? DockStyle.Left : DockStyle.Right;
-                DockControls[i].Width = 0;
+                Place(statusStrip, DockControls[1]);
             }
         }
 
-        private void Place(ToolStrip strip, int dockIndex, DockStyle dock)
+        /// <summary>Puts the strip into a dock control (the form's resources dock it) and sizes it to the strip.</summary>
+        private static void Place(ToolStrip strip, BarDockControl host)
         {
-            if (dockIndex < DockControls.Count)
-            {
-                BarDockControl host = DockControls[dockIndex];
-                strip.Dock = DockStyle.Fill;
-                host.Controls.Add(strip);
-                host.Dock = dock;
-                host.Height = Math.Max(strip.GetPreferredSize(Size.Empty).Height, strip.Font.Height + 9);
-            }
-            else
-            {
-                strip.Dock = dock;
-                Form.Controls.Add(strip);
-            }
+            strip.Dock = DockStyle.Fill;
+            host.Controls.Add(strip);
+            host.Height = Math.Max(strip.GetPreferredSize(Size.Empty).Height, strip.Font.Height + 9);
         }
 
         internal static void AddLinks(ToolStripItemCollection target, IEnumerable<LinkPersistInfo> links, bool inStatusBar)
@@ -305,8 +281,6 @@ namespace DevExpress.XtraBars.Internal
         }
 
         protected override void InsertItem(int index, LinkPersistInfo item) { base.InsertItem(index, item); owner?.RebuildViews(); }
-        protected override void RemoveItem(int index) { base.RemoveItem(index); owner?.RebuildViews(); }
-        protected override void SetItem(int index, LinkPersistInfo item) { base.SetItem(index, item); owner?.RebuildViews(); }
         protected override void ClearItems() { base.ClearItems(); owner?.RebuildViews(); }
     }
 }
@@ -315,28 +289,23 @@ namespace DevExpress.XtraBars.Alerter
 {
     public delegate void AlertClickEventHandler(object sender, AlertClickEventArgs e);
 
-    public class AlertClickEventArgs : EventArgs
-    {
-        public AlertClickEventArgs(AlertInfo info) { Info = info; }
-        public AlertInfo Info { get; }
-    }
+    public class AlertClickEventArgs : EventArgs { }
 
+    /// <summary>What an alert shows; the window has no hot-tracked text.</summary>
     public class AlertInfo
     {
-        public AlertInfo(string caption, string text, Image image) : this(caption, text, "", image) { }
-
-        public AlertInfo(string caption, string text, string hotTrackedText, Image image)
+        public AlertInfo(string caption, string text, Image image)
         {
             Caption = caption;
             Text = text;
-            HotTrackedText = hotTrackedText;
             Image = image;
         }
 
-        public string Caption { get; set; }
-        public string Text { get; set; }
-        public string HotTrackedText { get; set; }
-        public Image Image { get; set; }
+        public AlertInfo(string caption, string text, string hotTrackedText, Image image) : this(caption, text, image) { }
+
+        public string Caption { get; }
+        public string Text { get; }
+        public Image Image { get; }
     }
 
     /// <summary>
@@ -379,7 +348,7 @@ namespace DevExpress.XtraBars.Alerter
         /// <summary>A user's click on the alert that shows info.</summary>
         internal void ClickAlert(AlertInfo info)
         {
-            AlertClick?.Invoke(this, new AlertClickEventArgs(info));
+            AlertClick?.Invoke(this, new AlertClickEventArgs());
             AlertWindow w = windows.Find(x => x.Info == info);
             w?.Close();
         }

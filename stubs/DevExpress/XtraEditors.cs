@@ -2,7 +2,6 @@
 // progress bar, hyperlink and radio group editors, built on plain System.Windows.Forms controls.
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -169,12 +168,6 @@ namespace DevExpress.XtraEditors
         public RepositoryItemTextEdit Properties { get; }
         public object MenuManager { get; set; }
 
-        public object EditValue
-        {
-            get { return Text; }
-            set { Text = value?.ToString() ?? ""; }
-        }
-
         public string ToolTip
         {
             get { return toolTip; }
@@ -217,7 +210,7 @@ namespace DevExpress.XtraEditors
 
     /// <summary>
     /// A link showing Properties.Caption (or else the EditValue). A click raises OpenLink, whose
-    /// handler may change e.EditValue or set e.Handled; unless handled, the link is then started.
+    /// handler may change e.EditValue; the link is then started.
     /// </summary>
     public class HyperLinkEdit : Control
     {
@@ -242,13 +235,7 @@ namespace DevExpress.XtraEditors
             set { editValue = value; Invalidate(); }
         }
 
-        public override string Text
-        {
-            get { return editValue?.ToString() ?? ""; }
-            set { EditValue = value; }
-        }
-
-        internal string DisplayText => string.IsNullOrEmpty(Properties?.Caption) ? Text : Properties.Caption;
+        internal string DisplayText => string.IsNullOrEmpty(Properties.Caption) ? editValue?.ToString() ?? "" : Properties.Caption;
 
         /// <summary>A user's click on the link.</summary>
         internal void ClickLink()
@@ -256,7 +243,7 @@ namespace DevExpress.XtraEditors
             OpenLinkEventArgs e = new OpenLinkEventArgs(EditValue);
             OpenLink?.Invoke(this, e);
             string link = e.EditValue?.ToString();
-            if (e.Handled || string.IsNullOrEmpty(link)) return;
+            if (string.IsNullOrEmpty(link)) return;
             try
             {
                 // Mono's shell execute does not hand addresses on, so on Unix the desktop's
@@ -287,11 +274,10 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>Radio buttons for Properties.Items, stacked evenly; SelectedIndex is -1 until one is chosen.</summary>
+    /// <summary>A radio button for each added item, stacked evenly; SelectedIndex is -1 until one is chosen.</summary>
     public class RadioGroup : Control
     {
         private readonly List<RadioButton> buttons = new List<RadioButton>();
-        private int selectedIndex = -1;
 
         public RadioGroup()
         {
@@ -300,30 +286,15 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemRadioGroup Properties { get; }
 
-        public int SelectedIndex
-        {
-            get { return selectedIndex; }
-            set
-            {
-                selectedIndex = value >= 0 && value < buttons.Count ? value : -1;
-                for (int i = 0; i < buttons.Count; i++) buttons[i].Checked = i == selectedIndex;
-            }
-        }
+        public int SelectedIndex { get; private set; } = -1;
 
-        internal void RebuildButtons()
+        internal void AddButton(string text)
         {
-            foreach (RadioButton b in buttons) { Controls.Remove(b); b.Dispose(); }
-            buttons.Clear();
-            for (int i = 0; i < Properties.Items.Count; i++)
-            {
-                int index = i;
-                RadioButton b = new RadioButton { Text = Properties.Items[i].Description, AutoCheck = true };
-                b.CheckedChanged += (s, e) => { if (b.Checked) selectedIndex = index; };
-                buttons.Add(b);
-                Controls.Add(b);
-            }
-            if (selectedIndex >= buttons.Count) selectedIndex = -1;
-            if (selectedIndex >= 0) buttons[selectedIndex].Checked = true;
+            int index = buttons.Count;
+            RadioButton b = new RadioButton { Text = text, AutoCheck = true };
+            b.CheckedChanged += (s, e) => { if (b.Checked) SelectedIndex = index; };
+            buttons.Add(b);
+            Controls.Add(b);
             PerformLayout();
         }
 
@@ -343,16 +314,15 @@ namespace DevExpress.XtraEditors.Controls
     public enum BorderStyles { Default, NoBorder, Flat }
     public enum CheckStyles { Standard, Radio }
 
+    /// <summary>A choice of a RadioGroup; the group tells choices by their place, not by value.</summary>
     public class RadioGroupItem
     {
         public RadioGroupItem(object value, string description)
         {
-            Value = value;
             Description = description;
         }
 
-        public object Value { get; set; }
-        public string Description { get; set; }
+        public string Description { get; }
     }
 
     public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
@@ -361,14 +331,13 @@ namespace DevExpress.XtraEditors.Controls
     {
         public OpenLinkEventArgs(object editValue) { EditValue = editValue; }
         public object EditValue { get; set; }
-        public bool Handled { get; set; }
     }
 }
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
-    public enum AutoCompleteType { Default, None, Strong, Optimistic }
+    public enum MaskType { None, Numeric }
+    public enum AutoCompleteType { Default }
 }
 
 namespace DevExpress.XtraEditors.Repository
@@ -537,21 +506,16 @@ namespace DevExpress.XtraEditors.Repository
         public RadioGroupItemCollection Items { get; }
     }
 
-    public class RadioGroupItemCollection : Collection<RadioGroupItem>
+    /// <summary>The choices of a RadioGroup; each added one shows as a radio button.</summary>
+    public class RadioGroupItemCollection
     {
         private readonly RadioGroup owner;
         internal RadioGroupItemCollection(RadioGroup owner) { this.owner = owner; }
 
         public void AddRange(RadioGroupItem[] items)
         {
-            foreach (RadioGroupItem i in items) Items.Add(i);
-            owner.RebuildButtons();
+            foreach (RadioGroupItem i in items) owner.AddButton(i.Description);
         }
-
-        protected override void InsertItem(int index, RadioGroupItem item) { base.InsertItem(index, item); owner.RebuildButtons(); }
-        protected override void RemoveItem(int index) { base.RemoveItem(index); owner.RebuildButtons(); }
-        protected override void ClearItems() { base.ClearItems(); owner.RebuildButtons(); }
-        protected override void SetItem(int index, RadioGroupItem item) { base.SetItem(index, item); owner.RebuildButtons(); }
     }
 
     public class MaskProperties
