@@ -1,7 +1,6 @@
 // Stand-in for Redemption (Outlook's MAPI through RDO objects): folders, their item collections and the
 // MAPITable over a folder's items, on the stand-in's store files.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -11,8 +10,8 @@ namespace Redemption
 {
     public class RDOFolder
     {
-        internal RDOStore OwnerStore;
-        internal Guid Id;
+        internal readonly RDOStore OwnerStore;
+        internal readonly Guid Id;
 
         internal RDOFolder(RDOStore store, Guid id)
         {
@@ -75,11 +74,9 @@ namespace Redemption
             get { return new RDOItems(this); }
         }
 
-        /// <summary>Changes are written at once; Save writes the folder again.</summary>
+        /// <summary>Changes are written at once: nothing is left to save.</summary>
         public void Save()
         {
-            OwnerStore.File.EnsureFresh();
-            if (Node != null) OwnerStore.File.Save();
         }
 
         /// <summary>The property with this tag; of folders only PR_ATTR_HIDDEN (0x10F4000B), null when not set.</summary>
@@ -91,56 +88,22 @@ namespace Redemption
             return null;
         }
 
-        /// <summary>Moves the folder with its subfolders and items under the destination folder.</summary>
+        /// <summary>Moves the folder with its subfolders and items under another folder of its store.</summary>
         public void MoveTo(RDOFolder destinationFolder)
         {
             if (destinationFolder == null) throw MapiError.Error(MapiError.InvalidParameter, "No destination folder.");
-            StoreFile source = OwnerStore.File, target = destinationFolder.OwnerStore.File;
-            source.EnsureFresh();
-            if (target != source) target.EnsureFresh();
+            StoreFile file = OwnerStore.File;
+            if (destinationFolder.OwnerStore.File != file) throw MapiError.Error(MapiError.InvalidParameter, "The destination folder is in another store.");
+            file.EnsureFresh();
             FolderNode f = Node, dest = destinationFolder.Node;
             if (f.Parent == null) throw MapiError.Error(MapiError.InvalidParameter, "The root folder can't be moved.");
             if (dest.IsInside(f)) throw MapiError.Error(MapiError.InvalidParameter, "A folder can't be moved into itself.");
             if (dest.Children.Any(c => c != f && string.Equals(c.Name, f.Name, StringComparison.OrdinalIgnoreCase)))
                 throw MapiError.Error(MapiError.Collision, "A folder named '" + f.Name + "' already exists there.");
-            if (target == source)
-            {
-                f.Parent.Children.Remove(f);
-                f.Parent = dest;
-                dest.Children.Add(f);
-                source.Save();
-                return;
-            }
-            FolderNode copy = f.CloneWithNewIds();
-            foreach (FolderNode c in copy.Subtree()) c.DefaultFolder = 0;
-            copy.Parent = dest;
-            dest.Children.Add(copy);
-            target.Register(copy);
-            target.Save();
             f.Parent.Children.Remove(f);
-            source.Unregister(f);
-            source.Save();
-            OwnerStore = destinationFolder.OwnerStore;
-            Id = copy.Id;
-        }
-
-        /// <summary>Deletes the folder with everything in it (for authoring test data).</summary>
-        internal void Delete()
-        {
-            OwnerStore.File.EnsureFresh();
-            FolderNode f = Node;
-            if (f.Parent == null) throw MapiError.Error(MapiError.InvalidParameter, "The root folder can't be deleted.");
-            f.Parent.Children.Remove(f);
-            OwnerStore.File.Unregister(f);
-            OwnerStore.File.Save();
-        }
-
-        /// <summary>Sets the hidden flag, null for none (for authoring test data).</summary>
-        internal void SetHidden(bool? hidden)
-        {
-            OwnerStore.File.EnsureFresh();
-            Node.Hidden = hidden;
-            OwnerStore.File.Save();
+            f.Parent = dest;
+            dest.Children.Add(f);
+            file.Save();
         }
     }
 
@@ -246,58 +209,28 @@ namespace Redemption
             get { return new MAPITable(folder.OwnerStore.File, folder.Node.Items.ToList()); }
         }
 
-        /// <summary>Copies the items with these entry ids (string[] or object[]) into the folder given.</summary>
+        /// <summary>Copies the items with these entry ids (a string[]) into the folder given.</summary>
         public void CopyMultiple(object entryIDs, object destFolder)
         {
             var target = destFolder as RDOFolder;
-            if (target == null) throw MapiError.Error(MapiError.InvalidParameter, "The destination is not a folder.");
-            var ids = new List<string>();
-            if (entryIDs is string) ids.Add((string)entryIDs);
-            else if (entryIDs is IEnumerable) foreach (object o in (IEnumerable)entryIDs) ids.Add(Convert.ToString(o, CultureInfo.InvariantCulture));
-            else throw MapiError.Error(MapiError.InvalidParameter, "No entry ids given.");
-            StoreFile file = folder.OwnerStore.File;
-            file.EnsureFresh();
-            var nodes = new List<ItemNode>();
-            foreach (string id in ids)
-                nodes.Add(((RDOMail)folder.OwnerStore.GetMessageFromID(id)).Node);
-            RDOMail.CopyNodes(nodes, target);
-        }
-
-        /// <summary>1-based (for reading test data).</summary>
-        internal RDOMail Item(int index)
-        {
-            List<ItemNode> items = folder.Node.Items;
-            if (index < 1 || index > items.Count) throw MapiError.Error(MapiError.NotFound, "No item " + index + ".");
-            return RDOMail.Create(folder.OwnerStore, items[index - 1]);
-        }
-
-        /// <summary>
-        /// A new item of a message class ("IPM.Contact", ...) or default item type (0-7); missing gives the
-        /// folder's type. It is stored on Save (for authoring test data).
-        /// </summary>
-        internal RDOMail Add(object type = null)
-        {
-            string messageClass = type as string;
-            if (messageClass == null)
-                messageClass = ItemNode.ClassForItemType(Args.IsMissing(type) ? folder.DefaultItemType : Convert.ToInt32(type, CultureInfo.InvariantCulture));
-            var node = new ItemNode { Id = Guid.NewGuid(), MessageClass = messageClass };
-            return RDOMail.CreateNew(folder, node);
+            var ids = entryIDs as string[];
+            if (target == null || ids == null) throw MapiError.Error(MapiError.InvalidParameter, "No entry ids or no destination folder given.");
+            RDOMail.CopyNodes(ids.Select(id => folder.OwnerStore.GetMessageFromID(id).Node).ToList(), target);
         }
     }
 
     /// <summary>
     /// Rows of a folder's items with the columns set as a comma list of property names. A missing value is
-    /// the int -2147221233; EntryId is a byte[]; Categories an object[] of strings; UnRead the read flag as
-    /// an int (1 = read); dates are UTC.
+    /// the int MAPI_E_NOT_FOUND (-2147221233); EntryId is a byte[]; Categories an object[] of strings;
+    /// UnRead the read flag as an int (1 = read); dates are UTC.
     /// </summary>
     public class MAPITable
     {
-        internal const int MissingValue = -2147221233;
+        private const int MissingValue = MapiError.NotFound;
 
         private readonly StoreFile file;
         private readonly List<ItemNode> rows;
         private string[] columns = new string[0];
-        private string columnText = "";
         private int position;
 
         internal MAPITable(StoreFile file, List<ItemNode> rows)
@@ -308,12 +241,8 @@ namespace Redemption
 
         public string Columns
         {
-            get { return columnText; }
-            set
-            {
-                columnText = value ?? "";
-                columns = columnText.Split(',').Select(c => c.Trim()).Where(c => c.Length > 0).ToArray();
-            }
+            get { return string.Join(",", columns); }
+            set { columns = (value ?? "").Split(',').Select(c => c.Trim()).Where(c => c.Length > 0).ToArray(); }
         }
 
         public int RowCount

@@ -47,27 +47,15 @@ namespace Redemption
 
         public RDOFolder GetDefaultFolder(rdoDefaultFolders folderType)
         {
-            RDOStore store = profile == null ? null : new RDOStores(profile).DefaultStore();
+            RDOStore store = Stores.DefaultStore();
             if (store == null) throw MapiError.Error(MapiError.NotFound, "The profile has no default store.");
             return store.GetDefaultFolder(folderType);
         }
 
-        /// <summary>The folder with this entry id, in the store given by its entry id or else in any store it can be found in.</summary>
-        public RDOFolder GetFolderFromID(string entryID, object storeID = null)
+        /// <summary>The folder with this entry id in the store with the entry id given.</summary>
+        public RDOFolder GetFolderFromID(string entryID, object storeID)
         {
-            string storeId = Args.Text(storeID);
-            if (storeId != null) return GetStoreFromID(storeId).GetFolderFromID(entryID);
-            byte[] key;
-            Guid id;
-            if (!EntryIds.TryDecodeObjectId(entryID, out key, out id)) throw MapiError.Error(MapiError.NotFound, "Unknown folder id.");
-            if (profile != null)
-            {
-                ProfileEntry entry = profile.Entries.FirstOrDefault(e => e.File.Key.SequenceEqual(key));
-                if (entry != null) return RDOStores.HandleOf(profile, entry).GetFolderFromID(entryID);
-            }
-            StoreFile file = StoreFile.FindByKey(key);
-            if (file == null) throw MapiError.Error(MapiError.NotFound, "The folder's store is not open.");
-            return new RDOPstStore(file, null, null).GetFolderFromID(entryID);
+            return GetStoreFromID(Args.Text(storeID)).GetFolderFromID(entryID);
         }
 
         /// <summary>
@@ -112,42 +100,22 @@ namespace Redemption
             get { return Item(index); }
         }
 
-        /// <summary>By 1-based index, or by display name or entry id.</summary>
+        /// <summary>By 1-based index.</summary>
         public RDOStore Item(object index, object flags = null)
         {
-            if (profile != null)
-            {
-                if (index is string)
-                {
-                    string text = (string)index;
-                    foreach (ProfileEntry e in profile.Entries)
-                    {
-                        RDOStore s = HandleOf(profile, e);
-                        if (string.Equals(s.EntryID, text, StringComparison.OrdinalIgnoreCase)) return s;
-                        try
-                        {
-                            if (string.Equals(s.Name, text, StringComparison.OrdinalIgnoreCase)) return s;
-                        }
-                        catch (System.Runtime.InteropServices.COMException) { }
-                    }
-                }
-                else if (!Args.IsMissing(index))
-                {
-                    int i = Convert.ToInt32(index);
-                    if (i >= 1 && i <= profile.Entries.Count) return HandleOf(profile, profile.Entries[i - 1]);
-                }
-            }
-            throw MapiError.Error(MapiError.NotFound, "No store " + index + " in the profile.");
+            int i = Convert.ToInt32(index);
+            if (i < 1 || i > Count) throw MapiError.Error(MapiError.NotFound, "No store " + index + " in the profile.");
+            return HandleOf(profile, profile.Entries[i - 1]);
         }
 
         public RDOPstStore AddPSTStore(string path, object format = null, object displayName = null)
         {
-            return Add(path, format, displayName, null, false);
+            return Add(path, displayName, null);
         }
 
         public RDOPstStore AddPstStoreWithPassword(string path, object format, object displayName, string password, object rememberPassword, object encryption)
         {
-            return Add(path, format, displayName, password ?? "", true);
+            return Add(path, displayName, password ?? "");
         }
 
         public RDOStore GetStoreFromID(string storeEntryID, object flags = null)
@@ -157,19 +125,18 @@ namespace Redemption
 
         /// <summary>
         /// Opens the store file (creating it when missing) and binds it in the profile; a store
-        /// already bound is handed back as it is.
+        /// already bound is handed back as it is. A null password means none was given.
         /// </summary>
-        private RDOPstStore Add(string path, object format, object displayName, string password, bool withPassword)
+        private RDOPstStore Add(string path, object displayName, string password)
         {
             if (profile == null) throw MapiError.Error(MapiError.LogonFailed, "The session is not logged on.");
             StoreFile file = StoreFile.Get(path);
             ProfileEntry entry = profile.Entries.FirstOrDefault(e => e.File == file && !e.Mailbox);
-            bool ansi = !Args.IsMissing(format) && Convert.ToInt32(format) == 3;
-            file.OpenOrCreate(Args.Text(displayName), ansi, withPassword ? password : null);
+            file.OpenOrCreate(Args.Text(displayName), password);
             if (entry != null) return (RDOPstStore)HandleOf(profile, entry);
-            if (file.Password != null && !(withPassword && password == file.Password))
+            if (file.Password != null && password != file.Password)
             {
-                if (withPassword) throw MapiError.Error(MapiError.LogonFailed, "Wrong password for '" + file.Path + "'.");
+                if (password != null) throw MapiError.Error(MapiError.LogonFailed, "Wrong password for '" + file.Path + "'.");
                 throw MapiError.Error(MapiError.FailOneProvider, "'" + file.Path + "' needs a password.");
             }
             entry = new ProfileEntry { WrittenPath = file.Path, File = file };

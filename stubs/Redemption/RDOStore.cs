@@ -27,7 +27,7 @@ namespace Redemption
         /// <summary>Loads the store file (again, if it changed on disk); a missing mailbox file is created.</summary>
         internal StoreFile Open()
         {
-            if (IsMailbox && !File.Exists) File.OpenOrCreate("Mailbox", false, null);
+            if (IsMailbox && !File.Exists) File.OpenOrCreate("Mailbox", null);
             else File.EnsureFresh();
             return File;
         }
@@ -62,23 +62,15 @@ namespace Redemption
             get { return new RDOFolder2(this, Open().Root.Id); }
         }
 
-        /// <summary>A folder marked as this default folder; "Deleted Items" always exists.</summary>
+        /// <summary>A folder marked as this default folder; "Deleted Items" always exists (see StoreFile).</summary>
         public RDOFolder GetDefaultFolder(rdoDefaultFolders folderType)
         {
-            StoreFile file = Open();
-            FolderNode folder = file.AllFolders().FirstOrDefault(f => f.DefaultFolder == (int)folderType);
-            if (folder == null && folderType == rdoDefaultFolders.olFolderDeletedItems)
-            {
-                folder = new FolderNode { Id = Guid.NewGuid(), Name = "Deleted Items", DefaultFolder = 3, Parent = file.Root };
-                file.Root.Children.Add(folder);
-                file.Register(folder);
-                file.Save();
-            }
+            FolderNode folder = Open().AllFolders().FirstOrDefault(f => f.DefaultFolder == (int)folderType);
             if (folder == null) throw MapiError.Error(MapiError.NotFound, "The store has no default folder " + folderType + ".");
             return new RDOFolder2(this, folder.Id);
         }
 
-        public RDOFolder GetFolderFromID(string entryID, object flags = null)
+        public RDOFolder GetFolderFromID(string entryID)
         {
             StoreFile file = Open();
             Guid id = DecodeId(entryID);
@@ -86,7 +78,7 @@ namespace Redemption
             return new RDOFolder2(this, id);
         }
 
-        public RDOMail GetMessageFromID(string entryID, object flags = null)
+        public RDOMail GetMessageFromID(string entryID)
         {
             StoreFile file = Open();
             Guid id = DecodeId(entryID);

@@ -71,10 +71,10 @@ namespace Redemption.Storage
             foreach (string n in new[] { "Sensitivity", "Importance", "FlagStatus", "BusyStatus", "MeetingStatus", "ResponseStatus",
                 "ReminderMinutesBeforeStart", "Status", "DelegationState", "PercentComplete", "ActualWork", "TotalWork", "Duration",
                 "Color", "Height", "Left", "Top", "Width", "Gender", "SelectedMailingAddress", "LastVerbExecuted",
-                "RecurrenceType", "DayOfMonth", "DayOfWeekMask", "Instance", "Interval", "MonthOfYear", "Occurrences", "FileSize" })
+                "RecurrenceType", "DayOfMonth", "DayOfWeekMask", "Instance", "Interval", "MonthOfYear", "Occurrences" })
                 d[n] = PropKind.Int;
             foreach (string n in new[] { "NoAging", "UnRead", "AllDayEvent", "ReminderPlaySound", "ReminderSet", "ResponseRequested",
-                "Complete", "TeamTask", "AutoForwarded", "NoEndDate", "REgenerate", "Deleted", DaslReminderSet })
+                "Complete", "TeamTask", "AutoForwarded", "NoEndDate", "REgenerate", DaslReminderSet })
                 d[n] = PropKind.Bool;
             d["Categories"] = PropKind.Strings;
             return d;
@@ -110,35 +110,6 @@ namespace Redemption.Storage
                 case "binary": return PropKind.Binary;
             }
             throw new FormatException("unknown property type '" + text + "'");
-        }
-
-        /// <summary>Brings a value set through the API into its stored form (dates in UTC).</summary>
-        internal static object Normalize(string name, object value)
-        {
-            if (Args.IsMissing(value)) return null;
-            if (value is DateTime) return ToUtc((DateTime)value);
-            if (value is short || value is byte || value is long || value is uint || value is Enum) return Convert.ToInt32(value, CultureInfo.InvariantCulture);
-            if (value is float || value is decimal) return Convert.ToDouble(value, CultureInfo.InvariantCulture);
-            if (value is object[] && !(value is string[])) return ((object[])value).Select(o => Convert.ToString(o, CultureInfo.InvariantCulture)).ToArray();
-            var text = value as string;
-            if (text != null)
-            {
-                switch (KindOfName(name))
-                {
-                    case PropKind.Strings: return SplitList(text);
-                    case PropKind.Date: return ParseDate(text);
-                    case PropKind.Int: return int.Parse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
-                    case PropKind.Bool: return ParseBool(text);
-                }
-            }
-            return value;
-        }
-
-        internal static DateTime ToUtc(DateTime value)
-        {
-            if (value.Year >= 4500) return new DateTime(value.Ticks, DateTimeKind.Utc);
-            if (value.Kind == DateTimeKind.Utc) return value;
-            return DateTime.SpecifyKind(value, DateTimeKind.Local).ToUniversalTime();
         }
 
         internal static DateTime ToLocal(DateTime utc)
@@ -222,11 +193,6 @@ namespace Redemption.Storage
             object v;
             return TryGetValue(name, out v) ? v : null;
         }
-
-        internal void Set(string name, object value)
-        {
-            if (value == null) Remove(name); else this[name] = value;
-        }
     }
 
     internal sealed class FolderNode
@@ -252,15 +218,6 @@ namespace Redemption.Storage
             yield return this;
             foreach (FolderNode c in Children)
                 foreach (FolderNode f in c.Subtree()) yield return f;
-        }
-
-        /// <summary>Deep copy with new ids throughout.</summary>
-        internal FolderNode CloneWithNewIds()
-        {
-            var c = new FolderNode { Id = Guid.NewGuid(), Name = Name, DefaultItemType = DefaultItemType, Hidden = Hidden, DefaultFolder = DefaultFolder };
-            foreach (ItemNode i in Items) { ItemNode ci = i.Clone(); ci.Id = Guid.NewGuid(); ci.Parent = c; c.Items.Add(ci); }
-            foreach (FolderNode f in Children) { FolderNode cf = f.CloneWithNewIds(); cf.Parent = c; c.Children.Add(cf); }
-            return c;
         }
     }
 
@@ -407,22 +364,13 @@ namespace Redemption.Storage
             }
         }
 
-        /// <summary>Store files already used in this process whose key (from the path) is the one given.</summary>
-        internal static StoreFile FindByKey(byte[] key)
-        {
-            lock (registry)
-            {
-                return registry.Values.FirstOrDefault(f => f.Key.SequenceEqual(key));
-            }
-        }
-
         internal bool Exists
         {
             get { return File.Exists(Path); }
         }
 
         /// <summary>Opens the file, creating it (root and "Deleted Items") when it does not exist.</summary>
-        internal void OpenOrCreate(string displayName, bool ansi, string password)
+        internal void OpenOrCreate(string displayName, string password)
         {
             lock (this)
             {
@@ -432,12 +380,10 @@ namespace Redemption.Storage
                     if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir))
                         throw MapiError.Error(MapiError.NotFound, "The folder of '" + Path + "' does not exist.");
                     DisplayName = displayName ?? System.IO.Path.GetFileNameWithoutExtension(Path);
-                    Ansi = ansi;
                     Password = string.IsNullOrEmpty(password) ? null : password;
                     Root = new FolderNode { Id = Guid.NewGuid(), Name = DisplayName };
-                    var deleted = new FolderNode { Id = Guid.NewGuid(), Name = "Deleted Items", DefaultFolder = 3, Parent = Root };
-                    Root.Children.Add(deleted);
                     Reindex();
+                    EnsureDeletedItems();
                     loaded = true;
                     Save();
                 }
@@ -482,10 +428,6 @@ namespace Redemption.Storage
                 using (var ms = new MemoryStream(bytes))
                     doc = XDocument.Load(ms);
                 changed = Parse(doc.Root);
-            }
-            catch (COMException)
-            {
-                throw;
             }
             catch (Exception ex)
             {
@@ -552,23 +494,9 @@ namespace Redemption.Storage
             }
         }
 
-        internal void Unregister(FolderNode folder)
-        {
-            foreach (FolderNode f in folder.Subtree())
-            {
-                folders.Remove(f.Id);
-                foreach (ItemNode i in f.Items) items.Remove(i.Id);
-            }
-        }
-
         internal void Register(ItemNode item)
         {
             items[item.Id] = item;
-        }
-
-        internal void Unregister(ItemNode item)
-        {
-            items.Remove(item.Id);
         }
 
         private void Reindex()
@@ -599,11 +527,11 @@ namespace Redemption.Storage
             switch (text.Trim().ToLowerInvariant())
             {
                 case "mail": return 0;
-                case "appointment": case "calendar": return 1;
-                case "contact": case "contacts": return 2;
-                case "task": case "tasks": return 3;
+                case "appointment": return 1;
+                case "contact": return 2;
+                case "task": return 3;
                 case "journal": return 4;
-                case "note": case "notes": return 5;
+                case "note": return 5;
                 case "post": return 6;
                 case "distlist": return 7;
             }
@@ -625,19 +553,25 @@ namespace Redemption.Storage
             ReadFolderContent(root, newRoot, seen, ref changed);
             Root = newRoot;
             Reindex();
-            if (!AllFolders().Any(f => f.DefaultFolder == 3))
+            return EnsureDeletedItems() || changed;
+        }
+
+        /// <summary>
+        /// Unless a folder is marked as Deleted Items, marks the root's "Deleted Items" folder (made when
+        /// missing) as such; true when something changed.
+        /// </summary>
+        private bool EnsureDeletedItems()
+        {
+            if (AllFolders().Any(f => f.DefaultFolder == 3)) return false;
+            FolderNode deleted = Root.Children.FirstOrDefault(f => string.Equals(f.Name, "Deleted Items", StringComparison.OrdinalIgnoreCase));
+            if (deleted == null)
             {
-                FolderNode deleted = Root.Children.FirstOrDefault(f => string.Equals(f.Name, "Deleted Items", StringComparison.OrdinalIgnoreCase));
-                if (deleted == null)
-                {
-                    deleted = new FolderNode { Id = Guid.NewGuid(), Name = "Deleted Items", Parent = Root };
-                    Root.Children.Add(deleted);
-                    Register(deleted);
-                }
-                deleted.DefaultFolder = 3;
-                changed = true;
+                deleted = new FolderNode { Id = Guid.NewGuid(), Name = "Deleted Items", Parent = Root };
+                Root.Children.Add(deleted);
+                Register(deleted);
             }
-            return changed;
+            deleted.DefaultFolder = 3;
+            return true;
         }
 
         private static Guid ReadId(string text, HashSet<Guid> seen, ref bool changed)
@@ -947,7 +881,6 @@ namespace Redemption.Storage
 
         private static readonly Dictionary<string, Profile> temporary = new Dictionary<string, Profile>(StringComparer.OrdinalIgnoreCase);
 
-        internal string Name;
         internal string FilePath;
         internal readonly List<ProfileEntry> Entries = new List<ProfileEntry>();
 
@@ -972,7 +905,7 @@ namespace Redemption.Storage
                 Profile p;
                 if (!temporary.TryGetValue(name, out p))
                 {
-                    p = new Profile { Name = name };
+                    p = new Profile();
                     temporary.Add(name, p);
                 }
                 return p;
@@ -982,7 +915,7 @@ namespace Redemption.Storage
         private static Profile ReadDefault()
         {
             string file = DefaultFilePath();
-            var p = new Profile { Name = DefaultName, FilePath = file };
+            var p = new Profile { FilePath = file };
             if (!System.IO.File.Exists(file)) return p;
             try
             {
