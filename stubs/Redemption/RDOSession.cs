@@ -167,12 +167,10 @@ namespace Redemption
 
     public class MAPIUtils
     {
-        /// <summary>Upper-case hex of a byte array; a string comes back as it is.</summary>
+        /// <summary>Upper-case hex of a byte array.</summary>
         public string HrArrayToString(object binary)
         {
             if (binary is byte[]) return EntryIds.Hex((byte[])binary);
-            if (binary is string) return (string)binary;
-            if (Args.IsMissing(binary)) return "";
             throw MapiError.Error(MapiError.InvalidParameter, "Not a binary value.");
         }
 
