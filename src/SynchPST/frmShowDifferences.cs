@@ -16,11 +16,11 @@ namespace SynchPST
     /// </summary>
     public class frmShowDifferences : XtraForm
     {
-        internal LabelControl lblFolder;
-        internal ListView lvwFields;
-        internal CheckEdit chkAlways;
-        internal SimpleButton btnKeepSource;
-        internal SimpleButton btnKeepTarget;
+        private LabelControl lblFolder;
+        private ListView lvwFields;
+        private CheckEdit chkAlways;
+        private SimpleButton btnKeepSource;
+        private SimpleButton btnKeepTarget;
 
         private clsGlobal.KeepAlways myChoice = clsGlobal.KeepAlways.DontKnow;
 
@@ -325,9 +325,9 @@ namespace SynchPST
         }
 
         /// <summary>
-        /// Ends the dialog with the side to keep; the buttons call it.
+        /// Ends the dialog with the side to keep.
         /// </summary>
-        internal void Choose(clsGlobal.KeepAlways myKeep)
+        private void Choose(clsGlobal.KeepAlways myKeep)
         {
             myChoice = myKeep;
             DialogResult = DialogResult.OK;
