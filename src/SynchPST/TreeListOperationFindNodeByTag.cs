@@ -20,18 +20,15 @@ namespace SynchPST
 
         public override void Execute(TreeListNode node)
         {
-            if (Node == null)
+            clsSyncFolder mySyncFolder = node.Tag as clsSyncFolder;
+            if (mySyncFolder != null && mySyncFolder.FolderPath == strFolderPath)
             {
-                clsSyncFolder mySyncFolder = node.Tag as clsSyncFolder;
-                if (mySyncFolder != null && mySyncFolder.FolderPath == strFolderPath)
-                {
-                    Node = node;
-                }
+                Node = node;
             }
         }
 
         /// <summary>
-        /// The walk stops at the first match.
+        /// The walk stops at the first match, so Execute never sees a node after it.
         /// </summary>
         public override bool CanContinueIteration(TreeListNode node)
         {

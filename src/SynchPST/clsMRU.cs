@@ -34,7 +34,7 @@ namespace SynchPST
             {
                 strRegistryKey = registryKey;
                 myMenu = menu;
-                intMaxEntries = Math.Max(1, maxEntries);
+                intMaxEntries = maxEntries;
                 LoadFiles();
                 ShowFiles();
             }
@@ -128,17 +128,12 @@ namespace SynchPST
         /// </summary>
         private void ShowFiles()
         {
-            if (myMenu == null)
-            {
-                return;
-            }
             myMenu.ItemLinks.Clear();
             for (int i = 0; i < lstFiles.Count; i++)
             {
                 string strFile = lstFiles[i];
                 BarButtonItem myItem = new BarButtonItem();
                 myItem.Caption = string.Format("{0} {1}", i + 1, strFile);
-                myItem.Tag = strFile;
                 myItem.ItemClick += delegate(object sender, ItemClickEventArgs e)
                 {
                     OnFileSelected(strFile);

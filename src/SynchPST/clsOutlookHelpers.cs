@@ -14,7 +14,7 @@ namespace SynchPST
         /// <summary>
         /// Name of the temporary profile external PST files are added to.
         /// </summary>
-        internal const string TemporaryProfileName = "wisSynchPST";
+        private const string TemporaryProfileName = "wisSynchPST";
 
         /// <summary>
         /// Provider name in the EntryID of a PST store, followed by a 0 byte and the file path in

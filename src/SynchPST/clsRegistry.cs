@@ -11,11 +11,8 @@ namespace SynchPST
     {
         public enum RegistryRootKeys
         {
-            HKEY_Classes_Root,
             HKEY_Current_User,
-            HKEY_Local_Machine,
-            HKEY_Users,
-            HKEY_Current_Config
+            HKEY_Local_Machine
         }
 
         /// <summary>
@@ -28,7 +25,8 @@ namespace SynchPST
             object objReturn = defaultValue;
             try
             {
-                using (RegistryKey myKey = GetRootKey(rootKey).OpenSubKey(strSubKeyPath, false))
+                RegistryKey myRoot = (rootKey == RegistryRootKeys.HKEY_Current_User) ? Registry.CurrentUser : Registry.LocalMachine;
+                using (RegistryKey myKey = myRoot.OpenSubKey(strSubKeyPath, false))
                 {
                     if (myKey != null)
                     {
@@ -46,23 +44,6 @@ namespace SynchPST
                 SiAuto.Main.LeaveMethod(Level.Debug, "ReadValue");
             }
             return objReturn;
-        }
-
-        private static RegistryKey GetRootKey(RegistryRootKeys rootKey)
-        {
-            switch (rootKey)
-            {
-                case RegistryRootKeys.HKEY_Classes_Root:
-                    return Registry.ClassesRoot;
-                case RegistryRootKeys.HKEY_Current_User:
-                    return Registry.CurrentUser;
-                case RegistryRootKeys.HKEY_Users:
-                    return Registry.Users;
-                case RegistryRootKeys.HKEY_Current_Config:
-                    return Registry.CurrentConfig;
-                default:
-                    return Registry.LocalMachine;
-            }
         }
     }
 }

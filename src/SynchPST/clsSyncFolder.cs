@@ -16,10 +16,6 @@ namespace SynchPST
     {
         private string _FolderName;
 
-        private Dictionary<string, clsMessage> _SourceMessages = new Dictionary<string, clsMessage>();
-
-        private Dictionary<string, clsMessage> _TargetMessages = new Dictionary<string, clsMessage>();
-
         public clsSyncFolder()
         {
         }
@@ -65,34 +61,14 @@ namespace SynchPST
         public string TargetStoreId { get; set; }
 
         /// <summary>
-        /// Item index of the source side, keyed by the item key; never null.
+        /// Item index of the source side, keyed by the item key.
         /// </summary>
-        public Dictionary<string, clsMessage> SourceMessages
-        {
-            get
-            {
-                return _SourceMessages;
-            }
-            set
-            {
-                _SourceMessages = value ?? new Dictionary<string, clsMessage>();
-            }
-        }
+        public Dictionary<string, clsMessage> SourceMessages { get; set; } = new Dictionary<string, clsMessage>();
 
         /// <summary>
-        /// Item index of the target side, keyed by the item key; never null.
+        /// Item index of the target side, keyed by the item key.
         /// </summary>
-        public Dictionary<string, clsMessage> TargetMessages
-        {
-            get
-            {
-                return _TargetMessages;
-            }
-            set
-            {
-                _TargetMessages = value ?? new Dictionary<string, clsMessage>();
-            }
-        }
+        public Dictionary<string, clsMessage> TargetMessages { get; set; } = new Dictionary<string, clsMessage>();
 
         #region persistence
 

@@ -110,7 +110,6 @@ namespace SynchPST
 
                 ShowItems(currentMessage, targetMessage, syncFolder, mySourceItem, myTargetItem);
 
-                myChoice = clsGlobal.KeepAlways.DontKnow;
                 ShowDialog();
 
                 if (myChoice != clsGlobal.KeepAlways.DontKnow && chkAlways.Checked)

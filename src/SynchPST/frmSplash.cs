@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SynchPST.Properties;
@@ -27,11 +26,9 @@ namespace SynchPST
             this.BackColor = Color.White;
             this.BackgroundImage = bmpSplash;
             this.BackgroundImageLayout = ImageLayout.None;
-            this.ClientSize = (bmpSplash != null) ? bmpSplash.Size : new Size(480, 300);
+            this.ClientSize = bmpSplash.Size;
 
             strVersion = string.Format("Version: {0}", clsUtilities.GetAssemblyVersion());
-
-            this.Shown += new EventHandler(frmSplash_Shown);
         }
 
         /// <summary>
@@ -52,11 +49,6 @@ namespace SynchPST
         {
             base.OnPaint(e);
             TextRenderer.DrawText(e.Graphics, strVersion, this.Font, new Point(12, this.ClientSize.Height - 28), Color.Black);
-        }
-
-        private void frmSplash_Shown(object sender, EventArgs e)
-        {
-            this.Refresh();
         }
     }
 }

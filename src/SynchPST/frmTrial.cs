@@ -135,15 +135,11 @@ namespace SynchPST
             }
         }
 
-        private void btnContinue_Click(object sender, EventArgs e)
-        {
-            myResult = RegisteredSuccessFully.NotRegistered;
-            this.Close();
-        }
-
+        /// <summary>
+        /// Continue evaluation and Close both leave the dialog without a licence.
+        /// </summary>
         private void btnClose_Click(object sender, EventArgs e)
         {
-            myResult = RegisteredSuccessFully.NotRegistered;
             this.Close();
         }
 
@@ -175,7 +171,7 @@ namespace SynchPST
             btnEnterLicense.Click += new EventHandler(btnEnterLicense_Click);
 
             btnContinue = NewButton("btnContinue", "Continue evaluation", cintLeft + cintWidth - 160, 352, 160);
-            btnContinue.Click += new EventHandler(btnContinue_Click);
+            btnContinue.Click += new EventHandler(btnClose_Click);
             btnClose = NewButton("btnClose", "Close", cintLeft + cintWidth - 160, 352, 160);
             btnClose.Click += new EventHandler(btnClose_Click);
 
