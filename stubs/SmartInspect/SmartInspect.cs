@@ -14,11 +14,8 @@ namespace Gurock.SmartInspect
     public enum Level
     {
         Debug,
-        Verbose,
         Message,
-        Warning,
-        Error,
-        Fatal
+        Error
     }
 
     /// <summary>The default logger and its session.</summary>
@@ -115,10 +112,6 @@ namespace Gurock.SmartInspect
         /// <summary>Writes one entry; indentChange +1 after an entered method, -1 before a left one.</summary>
         internal void Write(Level level, string text, int indentChange)
         {
-            if (!Enabled)
-            {
-                return;
-            }
             DateTime time = DateTime.Now;
             lock (sync)
             {

@@ -21,7 +21,3 @@ namespace DevExpress.Xpo
     {
     }
 }
-
-namespace DevExpress
-{
-}

@@ -18,15 +18,10 @@ namespace DevExpress.Data.Filtering
 
         /// <summary>
         /// Parses conditions such as "[SourceStoreId] = ? AND [TargetStoreId] = ?" or
-        /// "SyncTaskName == 'Default'"; each ? takes the next of the parameters. Returns null for an
-        /// empty text (no condition).
+        /// "SyncTaskName == 'Default'"; each ? takes the next of the parameters.
         /// </summary>
         public static CriteriaOperator Parse(string criteria, params object[] parameters)
         {
-            if (string.IsNullOrWhiteSpace(criteria))
-            {
-                return null;
-            }
             if (parameters == null)
             {
                 parameters = new object[0];

@@ -43,28 +43,25 @@ namespace DevExpress.Xpo
                         sql.Append(", ").Append(Quote(member.Name));
                     }
                     sql.Append(" FROM ").Append(Quote(map.Table));
-                    if (criteria != null)
+                    for (int i = 0; i < criteria.Conditions.Count; i++)
                     {
-                        for (int i = 0; i < criteria.Conditions.Count; i++)
+                        KeyValuePair<string, object> condition = criteria.Conditions[i];
+                        MemberMap member = map.Find(condition.Key);
+                        if (member == null)
                         {
-                            KeyValuePair<string, object> condition = criteria.Conditions[i];
-                            MemberMap member = map.Find(condition.Key);
-                            if (member == null)
-                            {
-                                throw new ArgumentException(string.Format("{0} has no persistent member '{1}'.", map.Type.Name, condition.Key));
-                            }
-                            sql.Append(i == 0 ? " WHERE " : " AND ");
-                            object value = member.ToDb(condition.Value);
-                            if (value == DBNull.Value)
-                            {
-                                sql.Append(Quote(member.Name)).Append(" IS NULL");
-                            }
-                            else
-                            {
-                                string parameter = "@p" + i.ToString(CultureInfo.InvariantCulture);
-                                sql.Append(Quote(member.Name)).Append(" = ").Append(parameter);
-                                command.Parameters.Add(new SqliteParameter(parameter, value));
-                            }
+                            throw new ArgumentException(string.Format("{0} has no persistent member '{1}'.", map.Type.Name, condition.Key));
+                        }
+                        sql.Append(i == 0 ? " WHERE " : " AND ");
+                        object value = member.ToDb(condition.Value);
+                        if (value == DBNull.Value)
+                        {
+                            sql.Append(Quote(member.Name)).Append(" IS NULL");
+                        }
+                        else
+                        {
+                            string parameter = "@p" + i.ToString(CultureInfo.InvariantCulture);
+                            sql.Append(Quote(member.Name)).Append(" = ").Append(parameter);
+                            command.Parameters.Add(new SqliteParameter(parameter, value));
                         }
                     }
                     sql.Append(" ORDER BY \"OID\" LIMIT 1");
@@ -112,28 +109,19 @@ namespace DevExpress.Xpo
                     }
                     if (obj.xpoKey == 0)
                     {
-                        sql.Append("INSERT INTO ").Append(Quote(map.Table));
-                        if (map.Members.Count == 0)
+                        StringBuilder values = new StringBuilder();
+                        sql.Append("INSERT INTO ").Append(Quote(map.Table)).Append(" (");
+                        for (int i = 0; i < map.Members.Count; i++)
                         {
-                            sql.Append(" DEFAULT VALUES");
+                            sql.Append(i == 0 ? "" : ", ").Append(Quote(map.Members[i].Name));
+                            values.Append(i == 0 ? "" : ", ").Append("@p").Append(i.ToString(CultureInfo.InvariantCulture));
                         }
-                        else
-                        {
-                            StringBuilder values = new StringBuilder();
-                            sql.Append(" (");
-                            for (int i = 0; i < map.Members.Count; i++)
-                            {
-                                sql.Append(i == 0 ? "" : ", ").Append(Quote(map.Members[i].Name));
-                                values.Append(i == 0 ? "" : ", ").Append("@p").Append(i.ToString(CultureInfo.InvariantCulture));
-                            }
-                            sql.Append(") VALUES (").Append(values).Append(")");
-                        }
-                        sql.Append("; SELECT last_insert_rowid();");
+                        sql.Append(") VALUES (").Append(values).Append("); SELECT last_insert_rowid();");
                         command.CommandText = sql.ToString();
                         obj.xpoKey = Convert.ToInt32(command.ExecuteScalar(), CultureInfo.InvariantCulture);
                         Register(map.Type, obj.xpoKey, obj);
                     }
-                    else if (map.Members.Count > 0)
+                    else
                     {
                         sql.Append("UPDATE ").Append(Quote(map.Table)).Append(" SET ");
                         for (int i = 0; i < map.Members.Count; i++)
@@ -221,7 +209,7 @@ namespace DevExpress.Xpo
 
         /// <summary>
         /// A persistent class's table: its public read/write fields and properties of scalar type
-        /// (text, numbers, bool, enums as int, DateTime, Guid) that are not [NonPersistent].
+        /// (text, int, bool, enums as int, DateTime) that are not [NonPersistent].
         /// </summary>
         internal sealed class ClassMap
         {
@@ -292,7 +280,6 @@ namespace DevExpress.Xpo
             private readonly FieldInfo field;
             private readonly PropertyInfo property;
             private readonly Type memberType;
-            private readonly Type valueType;
 
             internal MemberMap(MemberInfo member, Type memberType)
             {
@@ -300,36 +287,22 @@ namespace DevExpress.Xpo
                 field = member as FieldInfo;
                 property = member as PropertyInfo;
                 this.memberType = memberType;
-                valueType = Nullable.GetUnderlyingType(memberType) ?? memberType;
 
-                if (valueType == typeof(string))
+                if (memberType == typeof(string))
                 {
                     SizeAttribute size = (SizeAttribute)Attribute.GetCustomAttribute(member, typeof(SizeAttribute), true);
                     int length = size == null ? 100 : size.Size;
                     ColumnType = length < 0 ? "TEXT" : "VARCHAR(" + length.ToString(CultureInfo.InvariantCulture) + ")";
                 }
-                else if (valueType == typeof(float) || valueType == typeof(double))
-                {
-                    ColumnType = "REAL";
-                }
-                else if (valueType == typeof(decimal) || valueType == typeof(DateTime) || valueType == typeof(Guid))
-                {
-                    ColumnType = "TEXT";
-                }
                 else
                 {
-                    ColumnType = "INTEGER";
+                    ColumnType = memberType == typeof(DateTime) ? "TEXT" : "INTEGER";
                 }
             }
 
             internal static bool IsScalar(Type type)
             {
-                type = Nullable.GetUnderlyingType(type) ?? type;
-                return type.IsEnum || type == typeof(string) || type == typeof(bool)
-                    || type == typeof(byte) || type == typeof(sbyte) || type == typeof(short) || type == typeof(ushort)
-                    || type == typeof(int) || type == typeof(uint) || type == typeof(long)
-                    || type == typeof(float) || type == typeof(double) || type == typeof(decimal)
-                    || type == typeof(DateTime) || type == typeof(Guid);
+                return type.IsEnum || type == typeof(string) || type == typeof(bool) || type == typeof(int) || type == typeof(DateTime);
             }
 
             internal object GetValue(object obj)
@@ -349,40 +322,20 @@ namespace DevExpress.Xpo
                 }
             }
 
-            /// <summary>The value as stored: long, double or text; DBNull for null.</summary>
+            /// <summary>The value as stored: text, or a number for bool, int and enums; DBNull for null.</summary>
             internal object ToDb(object value)
             {
                 if (value == null)
                 {
                     return DBNull.Value;
                 }
-                if (value is string && valueType != typeof(string))
-                {
-                    value = FromText((string)value);
-                }
-                if (valueType == typeof(string))
+                if (memberType == typeof(string))
                 {
                     return Convert.ToString(value, CultureInfo.InvariantCulture);
                 }
-                if (valueType == typeof(float) || valueType == typeof(double))
-                {
-                    return Convert.ToDouble(value, CultureInfo.InvariantCulture);
-                }
-                if (valueType == typeof(decimal))
-                {
-                    return Convert.ToDecimal(value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-                }
-                if (valueType == typeof(DateTime))
+                if (memberType == typeof(DateTime))
                 {
                     return ((DateTime)value).ToString("o", CultureInfo.InvariantCulture);
-                }
-                if (valueType == typeof(Guid))
-                {
-                    return ((Guid)value).ToString("D");
-                }
-                if (value is bool)
-                {
-                    return (bool)value ? 1L : 0L;
                 }
                 return Convert.ToInt64(value, CultureInfo.InvariantCulture);
             }
@@ -392,42 +345,26 @@ namespace DevExpress.Xpo
             {
                 if (value == null || value == DBNull.Value)
                 {
-                    return memberType.IsValueType && memberType == valueType ? Activator.CreateInstance(memberType) : null;
+                    return memberType.IsValueType ? Activator.CreateInstance(memberType) : null;
                 }
-                if (valueType == typeof(string))
+                if (memberType == typeof(string))
                 {
                     return Convert.ToString(value, CultureInfo.InvariantCulture);
                 }
-                if (value is string)
+                if (memberType == typeof(DateTime))
                 {
-                    return FromText((string)value);
+                    return DateTime.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
                 }
-                if (valueType == typeof(bool))
+                long number = Convert.ToInt64(value, CultureInfo.InvariantCulture);
+                if (memberType == typeof(bool))
                 {
-                    return Convert.ToInt64(value, CultureInfo.InvariantCulture) != 0;
+                    return number != 0;
                 }
-                if (valueType.IsEnum)
+                if (memberType.IsEnum)
                 {
-                    return Enum.ToObject(valueType, Convert.ToInt64(value, CultureInfo.InvariantCulture));
+                    return Enum.ToObject(memberType, number);
                 }
-                return Convert.ChangeType(value, valueType, CultureInfo.InvariantCulture);
-            }
-
-            private object FromText(string text)
-            {
-                if (valueType == typeof(DateTime))
-                {
-                    return DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-                }
-                if (valueType == typeof(Guid))
-                {
-                    return new Guid(text);
-                }
-                if (valueType.IsEnum)
-                {
-                    return Enum.Parse(valueType, text, true);
-                }
-                return Convert.ChangeType(text, valueType, CultureInfo.InvariantCulture);
+                return (int)number;
             }
         }
     }
