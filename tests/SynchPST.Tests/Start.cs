@@ -25,6 +25,8 @@ namespace SynchPST.Tests
             string data = TestEnvironment.NewDataFolder();
             SynchPST.Properties.Settings.Default.Reset();
             SynchPST.Properties.Settings.Default.CallUpgrade = false;
+            // The weekly update check is left to the tests of it: no other start reaches out.
+            SynchPST.Properties.Settings.Default.LastUpdateCheck = DateTime.Now;
             Registry.CurrentUser.DeleteSubKeyTree(EvaluationKey, false);
             if (evaluationDay.HasValue)
             {

@@ -107,7 +107,6 @@ namespace SynchPST.Tests
         public void CheckForUpdatesOffersTheDownloadPageForANewerVersion()
         {
             Start.Fresh();
-            Settings.Default.LastUpdateCheck = DateTime.Now;
             TestEnvironment.ForgetOpened();
             using (var server = new UpdateServer("99.0.0.0"))
             {
@@ -125,7 +124,6 @@ namespace SynchPST.Tests
         public void CheckForUpdatesTellsInAnAlert(string answer, string resource)
         {
             Start.Fresh();
-            Settings.Default.LastUpdateCheck = DateTime.Now;
             using (new UpdateServer(answer == "same" ? clsUtilities.GetAssemblyVersion() : answer))
             {
                 App.Run(f =>
