@@ -126,9 +126,12 @@ namespace SynchPST.Tests
                 }
                 foreach (Form f in forms)
                 {
-                    if (f == null || handled.Contains(f) || !f.IsHandleCreated || !f.Visible)
+                    lock (handled)
                     {
-                        continue;
+                        if (f == null || handled.Contains(f) || !f.IsHandleCreated || !f.Visible)
+                        {
+                            continue;
+                        }
                     }
                     Rule rule;
                     lock (rules)
@@ -139,7 +142,10 @@ namespace SynchPST.Tests
                     {
                         continue;
                     }
-                    handled.Add(f);
+                    lock (handled)
+                    {
+                        handled.Add(f);
+                    }
                     if (IsMessageBox(f))
                     {
                         lock (Messages)
@@ -150,12 +156,21 @@ namespace SynchPST.Tests
                     Action<Form> act = rule != null ? rule.Act : (Action<Form>)(m => m.DialogResult = DefaultAnswer(m));
                     f.BeginInvoke(new MethodInvoker(() =>
                     {
-                        // A form that pumps messages while it loads is acted on once it is shown:
-                        // under Mono, closing it during its Load leaves its message loop stuck.
-                        if (new StackTrace().GetFrames().Any(x => x.GetMethod().Name == "OnLoad"))
-                            f.Shown += (s, e) => f.BeginInvoke(new MethodInvoker(() => act(f)));
+                        // A form that pumps messages in its Load or Shown handler is acted on once
+                        // that handler is done: before, it isn't filled in, and under Mono closing
+                        // it during its Load leaves its message loop stuck. The watcher tries again.
+                        if (new StackTrace().GetFrames().Any(x => x.GetMethod().DeclaringType == f.GetType()
+                            && (x.GetMethod().Name.EndsWith("_Load") || x.GetMethod().Name.EndsWith("_Shown"))))
+                        {
+                            lock (handled)
+                            {
+                                handled.Remove(f);
+                            }
+                        }
                         else
+                        {
                             act(f);
+                        }
                     }));
                 }
             }
