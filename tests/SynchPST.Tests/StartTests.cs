@@ -141,6 +141,12 @@ namespace SynchPST.Tests
         public void AutomaticUpdateCheckRunsAtMostOnceAWeek(int daysSinceLastCheck, int requests)
         {
             Start.Fresh();
+            // The one-shot update timers of main windows that earlier tests closed early still tick
+            // on this thread; they go by first, while no check is due.
+            for (DateTime end = DateTime.Now.AddSeconds(1.5); DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+            }
             DateTime lastCheck = DateTime.Now.AddDays(-daysSinceLastCheck);
             Settings.Default.LastUpdateCheck = lastCheck;
             using (var server = new UpdateServer(clsUtilities.GetAssemblyVersion()))
