@@ -156,6 +156,10 @@ namespace SynchPST.Tests
                     Action<Form> act = rule != null ? rule.Act : (Action<Form>)(m => m.DialogResult = DefaultAnswer(m));
                     f.BeginInvoke(new MethodInvoker(() =>
                     {
+                        if (stopped || f.IsDisposed)
+                        {
+                            return;
+                        }
                         // A form that pumps messages in its Load or Shown handler is acted on once
                         // that handler is done: before, it isn't filled in, and under Mono closing
                         // it during its Load leaves its message loop stuck. The watcher tries again.
