@@ -42,8 +42,8 @@ namespace SynchPST
                 //Upgrade can fail with ConfigurationError due to unknown section which is This is a known bug with the .net Framework.
                 //We will try to fix the error by simply deleting the configuration file, it will then then recreated automatically.
                 SiAuto.Main.LogException(ce);
-                // The outer exception wraps the one that names the broken configuration file.
-                string configurationFileName=((ConfigurationException)ce.InnerException).Filename;
+                // The exception names the broken configuration file.
+                string configurationFileName=ce.Filename;
                 try
                 {
                     SiAuto.Main.LogMessage(string.Format("Trying to delete Configuration File {0}",configurationFileName));

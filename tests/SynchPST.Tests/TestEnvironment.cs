@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Configuration;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 
 namespace System.Runtime.CompilerServices
@@ -35,6 +37,14 @@ namespace SynchPST.Tests
                 .SetValue(null, Path.Combine(Root, "user-registry"));
             Environment.SetEnvironmentVariable("SYNCHPST_OUTLOOK_PROFILE", Path.Combine(Root, "profile.xml"));
             NewDataFolder();
+            // Mono's settings provider finds the program's configuration beside the entry assembly,
+            // which the test run lacks; it is pointed at SynchPST.exe.config, as when the program runs.
+            BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+            object settingsFile = typeof(LocalFileSettingsProvider).GetField("impl", hidden)
+                .GetValue(SynchPST.Properties.Settings.Default.Providers["LocalFileSettingsProvider"]);
+            settingsFile.GetType().GetMethod("CreateExeMap", hidden).Invoke(settingsFile, null);
+            ((ExeConfigurationFileMap)settingsFile.GetType().GetField("exeMapCurrent", hidden).GetValue(settingsFile))
+                .ExeConfigFilename = typeof(clsGlobal).Assembly.Location + ".config";
 
             string bin = Path.Combine(Root, "bin");
             Directory.CreateDirectory(bin);
