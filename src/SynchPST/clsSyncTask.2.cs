@@ -111,10 +111,10 @@ namespace SynchPST
 
                     GetJobs();
 
-                    if (!bolError)
+                    if (!bolError && !bolCancel)
                     {
                         // The reminder depends on the item count and the registration flag and
-                        // appears only after a run without error.
+                        // appears only after a run without error or cancel.
                         if (this._ItemsSynchronizedCount > 50 && clsLicenseInformation.Registered == false)
                         {
                             ShowReminder();
@@ -134,11 +134,11 @@ namespace SynchPST
 
                     ShowSuccessOrNot();
                 }
-
-
-                // Both store COM objects are released and the fields cleared on every path that
-                // returns normally, including when loading failed. An exception thrown here skips
-                // this block, because only logging is in finally.
+            }
+            finally
+            {
+                // Both store COM objects are released and the fields cleared on every path,
+                // including when loading failed or an exception was thrown.
                 clsUtilities.ReleaseCOMIfNotNull(mySourceStore);
                 clsUtilities.ReleaseCOMIfNotNull(myTargetStore);
 
@@ -146,9 +146,6 @@ namespace SynchPST
                 myTargetStore = null;
 
                 clsUtilities.GCCleanup();
-            }
-            finally
-            {
                 Main.LeaveMethod(Level.Debug, "StartSynchronization");
             }
         }

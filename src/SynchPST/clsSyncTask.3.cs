@@ -127,6 +127,7 @@ namespace SynchPST
                                         bool bolNewFolderCreated = false;
                                         // Creating the folder also returns it, so the next segment
                                         // is looked up under the newly created folder.
+                                        clsUtilities.ReleaseCOMIfNotNull(myParentFolder);
                                         myParentFolder = GetFolderFromRdoStore(myStore, currentrelativepath, true, defaultItemType, ref bolNewFolderCreated, ref bolError);
                                         if (!bolError)
                                         {
@@ -643,13 +644,15 @@ namespace SynchPST
                 myStores = myLocalSession.Stores;
                 int numstores = myStores.Count;
 
+                RDOFolder myFolder = null;
+                RDOItems myItems = null;
                 try
                 {
                     // The first attempt copies through the parent folder's Items.CopyMultiple with
                     // a one-element entry-id array. If that throws, the item is copied with
                     // RDOMail.CopyTo instead.
-                    RDOFolder myFolder = (RDOFolder)myMessage.Parent;
-                    RDOItems myItems = myFolder.Items;
+                    myFolder = (RDOFolder)myMessage.Parent;
+                    myItems = myFolder.Items;
                     string[] myEntryId = { myMessage.EntryID };
                     myItems.CopyMultiple(myEntryId, myTargetFolder);
                     clsUtilities.ReleaseCOMIfNotNull(myItems);
@@ -658,6 +661,8 @@ namespace SynchPST
                 catch (Exception ex)
                 {
                     SiAuto.Main.LogException(ex);
+                    clsUtilities.ReleaseCOMIfNotNull(myItems);
+                    clsUtilities.ReleaseCOMIfNotNull(myFolder);
                     myMessage.CopyTo(myTargetFolder);
                 }
                 // Success is set once either copy path returns without an exception. If the CopyTo
@@ -774,6 +779,7 @@ namespace SynchPST
                             myJob.TargetMessages.Remove(subject);
                         }
                     }
+                    clsUtilities.ReleaseCOMIfNotNull(myMessage);
                 }
             }
             finally
@@ -815,6 +821,7 @@ namespace SynchPST
                                 //move item to subfolder deleted
                                 myMailItem.Move(myDeletedItemsFolder);
                                 //count entries of source folder
+                                clsUtilities.ReleaseCOMIfNotNull(myItems);
                                 myItems = myParentFolder.Items;
                                 int nSourceFolder2 = myItems.Count;
                                 SiAuto.Main.LogDebug(string.Format("{0} after Deletion", nSourceFolder2));

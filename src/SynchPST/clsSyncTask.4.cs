@@ -129,7 +129,7 @@ namespace SynchPST
 									CheckMessagesForChangesOfUnreadState(mySyncFolder.SourceMessages, mySyncFolder.TargetMessages, colTempJobs, false, mySyncFolder, rdoSourceFolder, rdoTargetFolder);
 								}
 
-								if (SyncDirection == eSyncDirection.ToRight || SyncDirection == eSyncDirection.TwoWay)
+								if (SyncDirection == eSyncDirection.ToLeft || SyncDirection == eSyncDirection.TwoWay)
 								{
 									SiAuto.Main.LogMessage("Target: Checking for Changes of Unread State");
 									CheckMessagesForChangesOfUnreadState(mySyncFolder.TargetMessages, mySyncFolder.SourceMessages, colTempJobs, true, mySyncFolder, rdoTargetFolder, rdoSourceFolder);

@@ -310,13 +310,13 @@ namespace SynchPST
                     int pos = strMessageClass.IndexOf(".");
                     if (pos >= 0)
                     {
-                        // Looks for a second '.'. When one is found, the class is cut to end one
-                        // character before it, so "IPM.Contact.X" becomes "IPM.Contac". A class
-                        // with a single dot is kept whole.
+                        // Looks for a second '.'. When one is found, the class is cut to end just
+                        // before it, so "IPM.Contact.X" becomes "IPM.Contact". A class with a
+                        // single dot is kept whole.
                         pos = strMessageClass.IndexOf(".", pos + 1);
                         if (pos >= 0)
                         {
-                            strMessageClass = strMessageClass.Substring(0, pos - 1);
+                            strMessageClass = strMessageClass.Substring(0, pos);
                         }
 
                         // Distribution lists get a "_DistList" suffix, so a list and a contact
@@ -468,7 +468,7 @@ namespace SynchPST
                             }
                         }
 
-                        if (intZaehlerSchleifenneustart > 1000)
+                        if (intZaehlerSchleifenneustart >= 1000)
                         {
                             SiAuto.Main.LogDebug(string.Format("Problem with {0} in Body: {1}", cstrMailTo, strInputComp));
                         }
@@ -525,9 +525,10 @@ namespace SynchPST
         {
             SiAuto.Main.EnterMethod(Level.Debug, "GetRowsFromMapiTable");
             SiAuto.Main.LogArray(Level.Debug, "Parameters", strColumns);
+            MAPITable myMAPITable = null;
             try
             {
-                MAPITable myMAPITable = myItems.MAPITable;
+                myMAPITable = myItems.MAPITable;
                 // Must run before GoToFirst and GetRows. A column list the table rejects sets
                 // bolCancel and bolError.
                 TryToSetColumnNames(strColumns, myMAPITable);
@@ -573,13 +574,12 @@ namespace SynchPST
                     }
                     Application.DoEvents();
                 }
-
-                // Releases the table even when reading was cancelled.
-                clsUtilities.ReleaseCOMIfNotNull(myMAPITable);
-                myMAPITable = null;
             }
             finally
             {
+                // Releases the table even when reading was cancelled or failed.
+                clsUtilities.ReleaseCOMIfNotNull(myMAPITable);
+                myMAPITable = null;
                 SiAuto.Main.LeaveMethod(Level.Debug, "GetRowsFromMapiTable");
             }
         } // GetRowsFromMapiTable
@@ -875,6 +875,12 @@ namespace SynchPST
                                             // in the last step create the target folder, because this as a result
                                             // of this call has to applies.
                                         }
+                                        else
+                                        {
+                                            // The next level is looked up and created inside the new folder.
+                                            clsUtilities.ReleaseCOMIfNotNull(mySubFolders);
+                                            mySubFolders = clsOutlookHelpers.GetRdoSubFolders(myFolder);
+                                        }
                                     }
                                     else
                                     {
@@ -999,6 +1005,12 @@ namespace SynchPST
                                         // in the last step create the target folder, because this as a result
                                         // of this call has to applies.
                                         myFolder = tempFolder;
+                                    }
+                                    else
+                                    {
+                                        // The next level is looked up and created inside the new folder.
+                                        clsUtilities.ReleaseCOMIfNotNull(mySubFolders);
+                                        mySubFolders = clsOutlookHelpers.GetRdoSubFolders(tempFolder);
                                     }
                                 }
                                 else

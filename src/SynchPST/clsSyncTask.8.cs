@@ -115,6 +115,7 @@ namespace SynchPST
             }
             var myStore = default(RDOStore);
             var strToCheck = "";
+            var strOldPath = bolLeft ? strLeftPath : strRightPath;
             using (var dlg = new frmSelectDataStore(myLocalSession))
             {
                 myStore = dlg.ReadData();
@@ -154,6 +155,15 @@ namespace SynchPST
             bool bolContinue = !bolCancel;
             if (bolContinue)
                 bolContinue = CheckIfSourceAndTargetAreIdentical(bolLeft, strToCheck);
+
+            // A refused choice gives the side back the path it had.
+            if (!bolContinue)
+            {
+                if (bolLeft)
+                    strLeftPath = strOldPath;
+                else
+                    strRightPath = strOldPath;
+            }
 
 
             if (bolContinue)
@@ -195,7 +205,7 @@ namespace SynchPST
 
             }
 
-            if (myStore == null)
+            if (!bolSuccess)
             {
                 clsUtilities.ReleaseCOMIfNotNull(myStore);
             }
@@ -458,7 +468,8 @@ namespace SynchPST
         try
         {
             // The returned value is always the EntryID. For pst stores the side path is set to the
-            // file path instead, so the duplicate check compares file paths rather than ids.
+            // file path instead, and for a primary Exchange mailbox to its name, as GetDetailsOfStore
+            // keeps them, so the duplicate check compares those rather than ids.
             strStoreId = myStore.EntryID;
 
             RDOPstStore myPstStore = null;
@@ -473,6 +484,7 @@ namespace SynchPST
                     case TxStoreKind.skDelegateExchangeMailbox:
                         break;
                     case TxStoreKind.skPrimaryExchangeMailbox:
+                        strLeftPath = myStore.Name;
                         break;
                     case TxStoreKind.skPstAnsi:
                     case TxStoreKind.skPstUnicode:
@@ -495,6 +507,7 @@ namespace SynchPST
                     case TxStoreKind.skDelegateExchangeMailbox:
                         break;
                     case TxStoreKind.skPrimaryExchangeMailbox:
+                        strRightPath = myStore.Name;
                         break;
                     case TxStoreKind.skPstAnsi:
                     case TxStoreKind.skPstUnicode:

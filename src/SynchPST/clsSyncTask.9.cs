@@ -116,9 +116,9 @@ namespace SynchPST {
                 //REDEMPTION FEATURE: get currently running outlook version
                 string strCurrentVersion = myLocalSession.OutlookVersion;
 
-                if (!string.IsNullOrEmpty(strOutlookVersion))
+                if (!string.IsNullOrEmpty(strCurrentVersion))
                 {
-                    int intIndexOfDot = strOutlookVersion.IndexOf('.');
+                    int intIndexOfDot = strCurrentVersion.IndexOf('.');
                     if (intIndexOfDot > 0)
                     {
                         int.TryParse(strCurrentVersion.Substring(0, intIndexOfDot), out intOutlookVersion);
@@ -154,12 +154,12 @@ namespace SynchPST {
                 {
                     try
                     {
-                        using (FileStream fs = new FileStream(strFileName, FileMode.Open))
+                        using (FileStream fs = new FileStream(strFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             // Returns false when the file is missing, cannot be opened or is too
                             // short. ReadByte returns -1 past the end of the file. The stream is
-                            // opened with read-write access, so a read-only file or one another
-                            // process holds without write sharing also gives false.
+                            // opened for reading only, so a read-only file or one another process
+                            // holds open is read as well.
                             fs.Position = 10;
                             int intKind = fs.ReadByte();
 
@@ -417,10 +417,10 @@ namespace SynchPST {
                         case TxStoreKind.olPSTUnicode:
 
                             RDOPstStore myPstStore = (RDOPstStore)checkStore;
-                            // Only ANSI and Unicode PST stores are compared. The path must match
-                            // exactly as an ordinary string comparison, so a path that differs
-                            // only in case or in form does not match.
-                            if (myPstStore.PstPath == strFileName)
+                            // Only ANSI and Unicode PST stores are compared. The path is compared
+                            // ignoring case, as Windows does, so a path that differs in form does
+                            // not match.
+                            if (string.Equals(myPstStore.PstPath, strFileName, StringComparison.OrdinalIgnoreCase))
                             {
                                 bolFound = true;
                                 store = checkStore;
@@ -765,6 +765,11 @@ namespace SynchPST {
 
                 clsUtilities.ReleaseCOMIfNotNull(rdoRootFolder);
                 clsUtilities.ReleaseCOMIfNotNull(myStore);
+                // The side's field is cleared with it; a run loads the store again.
+                if (bolLeft)
+                    mySourceStore = null;
+                else
+                    myTargetStore = null;
             }
 
             return bolResult;

@@ -692,7 +692,7 @@ namespace SynchPST
                  * StoreID will be ignored for an file synchronization
                  * so the targeted pst file may be given here in an placeholder
                  */
-                if (strPath.EndsWith("pst"))
+                if (strPath.EndsWith("pst", StringComparison.OrdinalIgnoreCase))
                 {
                     if (!string.IsNullOrEmpty(strPath))
                     {

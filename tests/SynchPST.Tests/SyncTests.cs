@@ -137,12 +137,20 @@ namespace SynchPST.Tests
             });
         }
 
+        /// <summary>Marks "Lunch on Friday" in the Inbox of a store file read or unread, as a reader does.</summary>
+        private static void Unread(XElement store, bool unread)
+        {
+            XElement item = Folder(store, "Inbox").Elements("item").Single(i => Name(i) == "Lunch on Friday");
+            item.Elements("prop").Where(p => (string)p.Attribute("name") == "UnRead").Remove();
+            item.Add(new XElement("prop", new XAttribute("name", "UnRead"), unread));
+        }
+
         // ---- the jobs ----
 
         /// <summary>
         /// To the right, and to the left with the files swapped: new items of A are copied into
-        /// B, a changed one overwrites its copy, the folder missing in B is created, A stays as it
-        /// is; a second run finds nothing to do.
+        /// B, a changed one overwrites its copy, one read since in A is marked read in B, the
+        /// folder missing in B is created, A stays as it is; a second run finds nothing to do.
         /// </summary>
         [Theory]
         [InlineData("btnRight")]
@@ -152,10 +160,12 @@ namespace SynchPST.Tests
             bool right = button == "btnRight";
             string[] inboxA = Items(a, "Inbox");
             string changedA = null;
+            Edit(a, s => Unread(s, true));
             Session(right ? a : b, right ? b : a, f =>
             {
                 Dialogs.Click(f, button);
                 Change(a, "Inbox", "Quarterly report", "New figures.");
+                Edit(a, s => Unread(s, false));
                 changedA = File.ReadAllText(a);
                 Dialogs.Click(f, button);
                 Assert.Equal(changedA, File.ReadAllText(a));
@@ -168,6 +178,7 @@ namespace SynchPST.Tests
             Assert.Equal(inboxA, Items(a, "Inbox"));
             Assert.Equal(new[] { "Holiday plans", "Invoice 1042", "Lunch on Friday", "Quarterly report" }, Items(b, "Inbox"));
             Assert.Equal("New figures.", Prop(Item(b, "Inbox", "Quarterly report"), "Body"));
+            Assert.Equal("false", Prop(Item(b, "Inbox", "Lunch on Friday"), "UnRead"));
             Assert.Equal(new[] { "Project kickoff" }, Items(b, "Inbox/Projects"));
             Assert.Equal(new[] { "Dentist", "Team meeting", "Yoga class" }, Items(b, "Calendar"));
             Assert.Equal(new[] { "Anna Miller", "Carl Brown", "Eve Davis" }, Items(b, "Contacts"));
