@@ -173,8 +173,8 @@ namespace SynchPST
                         try
                         {
                             // WriteAllText replaces an existing file of the same name without
-                            // asking.
-                            System.IO.File.WriteAllText(filename, app);
+                            // asking. It writes in the OEM code page, in which cmd reads the file.
+                            System.IO.File.WriteAllText(filename, app, System.Text.Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.OEMCodePage));
                             MessageBox.Show(Properties.Resources.BatchFileSuccessfullyCreated, Properties.Resources.BatchFileCreated,
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }

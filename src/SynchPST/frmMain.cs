@@ -1967,8 +1967,12 @@ namespace SynchPST
 
                 }
 
-                //Restart autosync if it was stopped
-                tmrAutomaticSynchronization.Enabled = true;
+                //Restart autosync if it was stopped (pro version only), after an error counted from now
+                if (mySyncTask.bolError)
+                {
+                    CalculateNextSynchronization();
+                }
+                tmrAutomaticSynchronization.Enabled = clsLicenseInformation.IsPro;
             }
             finally
             {
@@ -2414,7 +2418,7 @@ namespace SynchPST
 
             CalculateNextSynchronization();
             ProgressBarVisible(false);
-            tmrAutomaticSynchronization.Enabled = true;
+            tmrAutomaticSynchronization.Enabled = clsLicenseInformation.IsPro;
         }
 
         /// <summary>

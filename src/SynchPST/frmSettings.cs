@@ -564,7 +564,7 @@ namespace SynchPST
             // btnOpenLogFile
             // 
             resources.ApplyResources(this.btnOpenLogFile, "btnOpenLogFile");
-            this.btnOpenLogFile.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOpenLogFile.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOpenLogFile.Name = "btnOpenLogFile";
             this.btnOpenLogFile.UseVisualStyleBackColor = true;
             this.btnOpenLogFile.Click += new System.EventHandler(this.btnOpenLogFile_Click);

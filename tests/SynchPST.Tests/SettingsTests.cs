@@ -61,6 +61,22 @@ namespace SynchPST.Tests
             Assert.False(Settings.Default.UseActiveHelp);       // Cancel keeps what was saved
         }
 
+        [Fact]
+        public void OpenLogFileOpensTheLogAndLeavesTheDialogOpen()
+        {
+            Start.Fresh();
+            TestEnvironment.ForgetOpened();
+            DialogResult result = DialogResult.OK;
+            App.Run(f => App.Menu(f, "File", "Settings..."), d => d.On<frmSettings>(s =>
+            {
+                App.Field<Button>(s, "btnOpenLogFile").PerformClick();
+                result = s.DialogResult;
+                s.Close();
+            }));
+            Assert.Equal(DialogResult.None, result);
+            TestEnvironment.AssertOpened(System.IO.Path.Combine(clsUtilities.GetLogFolderPath(), "SynchPST-Textlog.txt"));
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]

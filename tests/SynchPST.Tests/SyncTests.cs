@@ -333,6 +333,26 @@ namespace SynchPST.Tests
             Assert.Equal(4, Items(b, "Inbox").Length);
         }
 
+        /// <summary>The batch file is written in the OEM code page, in which cmd reads it.</summary>
+        [Fact]
+        public void BatchFileNamesTheSessionInTheCodePageOfCmd()
+        {
+            string dir = Path.Combine(Path.GetDirectoryName(a), "B\u00fcro");
+            Directory.CreateDirectory(dir);
+            Session(a, b, f =>
+            {
+                using (var batch = new frmConfigureBatchFile(f)) batch.ShowDialog();
+            }, d => d.On<frmConfigureBatchFile>(c =>
+            {
+                Dialogs.Field<TextEdit>(c, "txtDirectoryName").Text = dir;
+                Dialogs.Field<TextEdit>(c, "txtFileName").Text = "Nightly";
+                Dialogs.Click(c, "btnCreateBatchFile");
+            }));
+
+            var oem = System.Text.Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.OEMCodePage);
+            Assert.Contains("/settings \"" + dir + "\\Nightly.spo\"", File.ReadAllText(Path.Combine(dir, "Nightly.bat"), oem));
+        }
+
         // ---- the rules the runs rest on ----
 
         /// <summary>Unlicensed, an item changed on both sides since the last sync is left alone on both.</summary>
@@ -397,6 +417,21 @@ namespace SynchPST.Tests
 
             Assert.Contains("Holiday plans", Items(a, "Inbox"));
             Assert.Contains("Holiday plans", Items(b, "Inbox"));
+        }
+
+        /// <summary>Unlicensed, a session with automatic synchronization on leaves its timer off after a run.</summary>
+        [Fact]
+        public void AutomaticSynchronizationStaysOffForAnUnlicensedUser()
+        {
+            bool timer = true;
+            Session(a, b, f =>
+            {
+                Task(f).ProSettingGeneralSynchronizeEveryX = true;
+                Dialogs.Click(f, "btnRight");
+                timer = Dialogs.Field<Timer>(f, "tmrAutomaticSynchronization").Enabled;
+            });
+
+            Assert.False(timer);
         }
 
         /// <summary>A run without ticked folders is refused with its message and changes nothing.</summary>
