@@ -29,6 +29,7 @@ namespace SynchPST
         // Other
         clsSyncTask mySyncTask = null;
         DateTime datNextSynchronization = System.DateTime.Now;
+        System.Drawing.Font fntBold = null;
         readonly string cstrProgressBarCaptionDefault = Properties.Resources.WaitingForNextSynchronization;
         const string cstrTimeFormat = "{0:HH:mm:ss}";
 
@@ -174,9 +175,8 @@ namespace SynchPST
                     {
                         SiAuto.Main.LogException(ex);
                         MessageBox.Show(Properties.Resources.ErrorDuringDeletionOfSessionFile);
-                        // If deletion fails, nothing is written and false is returned. Note that
-                        // mnuSaveSession_ItemClick reports success without looking at the return
-                        // value.
+                        // If deletion fails, nothing is written and false is returned, so
+                        // mnuSaveSession_ItemClick reports no success.
                         bolCanSave = false;
                     }
                 }
@@ -1712,10 +1712,10 @@ namespace SynchPST
                 clsSyncFolder my = (clsSyncFolder)e.Node.Tag;
                 if (my.Bold)
                 {
-                    // A new Font is built on every paint of a bold cell. The cell style handler
-                    // runs per cell and per repaint.
-                    e.Appearance.Font = new System.Drawing.Font(e.Appearance.Font,
-                        FontStyle.Bold);
+                    // The bold Font is built on the first paint of a bold cell and kept. The cell
+                    // style handler runs per cell and per repaint.
+                    e.Appearance.Font = fntBold ?? (fntBold = new System.Drawing.Font(e.Appearance.Font,
+                        FontStyle.Bold));
                 }
             }
         }
@@ -2602,8 +2602,10 @@ namespace SynchPST
                         Properties.Settings.Default.Save();
 
                         // Save SPO file
-                        SaveScenario(myOpenFileDialogue.FileName);
-                        MessageBox.Show(Properties.Resources.SessionWasSavedSuccessfully, Properties.Resources.SessionSaved, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        if (SaveScenario(myOpenFileDialogue.FileName))
+                        {
+                            MessageBox.Show(Properties.Resources.SessionWasSavedSuccessfully, Properties.Resources.SessionSaved, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
 
                     }
                 }

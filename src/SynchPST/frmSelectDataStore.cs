@@ -157,6 +157,7 @@ namespace SynchPST
                 catch (Exception Exc)
                 {
                     SiAuto.Main.LogException(Exc);
+                    MessageBox.Show(Exc.Message, Resources.ProblemDuringLogOn);
                 }
             }
             finally
@@ -570,10 +571,14 @@ namespace SynchPST
                 else if (rbtnRecentlyUsed.Checked)
                 {
                     myStoreKind = TxStoreKind.skPstUnicode;
-                    // If the recently used list is empty, the combo text is empty and an empty
-                    // path is accepted. Only the other-file choice checks for an empty path.
+                    // If the recently used list is empty, the combo text is empty and the dialog
+                    // stays open, as for an empty other-file choice.
                     strPstPath = cboRecentlyUsed.Text;
-                    bContinue = true;
+                    bContinue = strPstPath != "";
+                    if (!bContinue)
+                    {
+                        MessageBox.Show(Resources.PleaseChooseOutlookDataFile, Resources.NoOutlookDataFileSelected, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                 }
                 // btnOK carries DialogResult.OK. Setting it to None is what keeps the dialog open
                 // when validation fails, because otherwise clicking the button would close it.
