@@ -1898,24 +1898,24 @@ namespace SynchPST
                         mySyncTask.SaveAllAvailableFolders();
                         try
                         {
-                            bool boltt = false;
+                            bool bolSaveTask = false;
                             string strParameters = clsUtilities.GetStartParameters();
                             // The task record is saved only when the run was not driven by a
                             // "/settings" session file. A batch session then does not overwrite
                             // the interactive default task.
                             if (string.IsNullOrEmpty(strParameters))
                             {
-                                boltt = true;
+                                bolSaveTask = true;
                             }
                             else
                             {
                                 if (!(strParameters.ToLower().Contains("settings")))
                                 {
-                                    boltt = true;
+                                    bolSaveTask = true;
                                 }
                             }
 
-                            if (boltt)
+                            if (bolSaveTask)
                             {
                                 mySyncTask.Save();
                             }
