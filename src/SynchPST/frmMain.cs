@@ -1709,8 +1709,8 @@ namespace SynchPST
         {
             if (e.Node.Tag is clsSyncFolder)
             {
-                clsSyncFolder my = (clsSyncFolder)e.Node.Tag;
-                if (my.Bold)
+                clsSyncFolder mySyncFolder = (clsSyncFolder)e.Node.Tag;
+                if (mySyncFolder.Bold)
                 {
                     // The bold Font is built on the first paint of a bold cell and kept. The cell
                     // style handler runs per cell and per repaint.
