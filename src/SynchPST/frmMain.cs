@@ -2736,7 +2736,7 @@ namespace SynchPST
 
                     int intInitialDelay = 1000;
                     int intAutoPopDelay = 5000;
-                    string strTest = Properties.Resources.Source1;
+                    string strSide = Properties.Resources.Source1;
 
                     ToolTipController myTps = myToolTipController;
 
@@ -2754,7 +2754,7 @@ namespace SynchPST
                         toolTipItem1.Text = Properties.Resources.HereYouSelectTheSourceFile;
                         superTooltip.Items.Add(toolTipItem1);
                         DevExpress.Utils.ToolTipItem toolTipItem2 = new DevExpress.Utils.ToolTipItem();
-                        toolTipItem2.Text = string.Format(Properties.Resources.YouWillSeeAFileOpenDialogueWhereYouCanChoo, strTest);
+                        toolTipItem2.Text = string.Format(Properties.Resources.YouWillSeeAFileOpenDialogueWhereYouCanChoo, strSide);
                         superTooltip.Items.Add(toolTipItem2);
                         DevExpress.Utils.ToolTipControllerShowEventArgs info = new DevExpress.Utils.ToolTipControllerShowEventArgs();
                         info.SuperTip = superTooltip;
@@ -2776,9 +2776,9 @@ namespace SynchPST
                             toolTipItem1.Text = Properties.Resources.HereYouSelectTheTargetFile;
                             superTooltip.Items.Add(toolTipItem1);
                             DevExpress.Utils.ToolTipItem toolTipItem2 = new DevExpress.Utils.ToolTipItem();
-                            strTest = Properties.Resources.Target1;
+                            strSide = Properties.Resources.Target1;
 
-                            toolTipItem2.Text = string.Format(Properties.Resources.YouWillSeeAFileOpenDialogueWhereYouCanChoo, strTest);
+                            toolTipItem2.Text = string.Format(Properties.Resources.YouWillSeeAFileOpenDialogueWhereYouCanChoo, strSide);
                             superTooltip.Items.Add(toolTipItem2);
                             DevExpress.Utils.ToolTipControllerShowEventArgs info = new DevExpress.Utils.ToolTipControllerShowEventArgs();
                             info.SuperTip = superTooltip;
