@@ -2578,13 +2578,13 @@ namespace SynchPST
             SiAuto.Main.EnterMethod(Level.Debug, "mnuSaveSession_ItemClick");
             try
             {
-                using (System.Windows.Forms.SaveFileDialog myOpenFileDialogue = new System.Windows.Forms.SaveFileDialog())
+                using (System.Windows.Forms.SaveFileDialog mySaveFileDialogue = new System.Windows.Forms.SaveFileDialog())
                 {
-                    myOpenFileDialogue.DefaultExt = "spo";
-                    myOpenFileDialogue.Filter = Properties.Resources.SyncFileSpoSpoAllFiles;
-                    myOpenFileDialogue.AddExtension = true;
-                    myOpenFileDialogue.RestoreDirectory = true;
-                    myOpenFileDialogue.Title = Properties.Resources.WhereDoYouWantToSaveTheSyncFile;
+                    mySaveFileDialogue.DefaultExt = "spo";
+                    mySaveFileDialogue.Filter = Properties.Resources.SyncFileSpoSpoAllFiles;
+                    mySaveFileDialogue.AddExtension = true;
+                    mySaveFileDialogue.RestoreDirectory = true;
+                    mySaveFileDialogue.Title = Properties.Resources.WhereDoYouWantToSaveTheSyncFile;
                     string strLastUsedDirectory = Properties.Settings.Default.LastUsedDirectory;
 
                     if (string.IsNullOrEmpty(strLastUsedDirectory))
@@ -2592,17 +2592,17 @@ namespace SynchPST
                         strLastUsedDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                     }
 
-                    myOpenFileDialogue.InitialDirectory = strLastUsedDirectory;
-                    DialogResult myResult = myOpenFileDialogue.ShowDialog();
+                    mySaveFileDialogue.InitialDirectory = strLastUsedDirectory;
+                    DialogResult myResult = mySaveFileDialogue.ShowDialog();
                     if (myResult == DialogResult.OK)
                     {
                         // Store the directory, which was selected by the user to be used next time
-                        string strFileDir = Path.GetDirectoryName(myOpenFileDialogue.FileName);
+                        string strFileDir = Path.GetDirectoryName(mySaveFileDialogue.FileName);
                         Properties.Settings.Default.LastUsedDirectory = strFileDir;
                         Properties.Settings.Default.Save();
 
                         // Save SPO file
-                        if (SaveScenario(myOpenFileDialogue.FileName))
+                        if (SaveScenario(mySaveFileDialogue.FileName))
                         {
                             MessageBox.Show(Properties.Resources.SessionWasSavedSuccessfully, Properties.Resources.SessionSaved, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
