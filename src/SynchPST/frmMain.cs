@@ -563,8 +563,7 @@ namespace SynchPST
                     if (Properties.Settings.Default.LoadLastSession)
                     {
                         SiAuto.Main.LogMessage("Last session will be loaded");
-                        string[] strEmpty = null;
-                        DisplayScenario(strEmpty);
+                        DisplayScenario(null);
                     }
                     
                 }
@@ -997,8 +996,7 @@ namespace SynchPST
             SiAuto.Main.EnterMethod(Level.Debug, "MarkFoldersInTree");
             try
             {
-                string[] strEmpty = null;
-                GetLastUsedFoldersAndCheckFolders(strEmpty);
+                GetLastUsedFoldersAndCheckFolders(null);
             }
             finally
             {
