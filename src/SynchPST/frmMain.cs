@@ -2891,10 +2891,6 @@ namespace SynchPST
             SiAuto.Main.LogBool("bolLeft", bolLeft);
             try
             {
-
-                Point p = new Point();
-                p = Control.MousePosition;
-
                 // Allow right click to select node
                 if (e.Button == System.Windows.Forms.MouseButtons.Right
                     && myTreeList.State == TreeListState.Regular)
@@ -2912,8 +2908,6 @@ namespace SynchPST
                         {
                             myCheckState = CheckState.Unchecked;
                         }
-                        // This event args object is built but never passed on.
-                        CheckNodeEventArgs ee = new CheckNodeEventArgs(info.Node, info.Node.CheckState, myCheckState);
                         // The right-click path calls CheckNode with bolWithChildren false. Only
                         // the clicked node toggles, unlike a checkbox click, which takes the
                         // subtree. Partly selected nodes toggle to Checked.
