@@ -162,10 +162,8 @@ namespace SynchPST
                                     _Subject = _Subject.Replace("@@", ", ");
                                     // Modification times are checked as dates, then converted from
                                     // GMT to local time for display.
-                                    var utcToLocal = clsUtilities.CheckIsDate(
-                                        objJob.Message.LastModificationTime);
                                     _Source = clsGlobal.myMapiUtils.HrGMTToLocal(
-                                        utcToLocal).ToString();
+                                        clsUtilities.CheckIsDate(objJob.Message.LastModificationTime)).ToString();
                                 }
                                 switch (objJob.Action)
                                 {
@@ -196,10 +194,8 @@ namespace SynchPST
                                 // here.
                                 if (objJob.CorrespondingMessage != null)
                                 {
-                                    var utcToLocal = clsUtilities.CheckIsDate(
-                                        objJob.CorrespondingMessage.LastModificationTime);
                                     _Target = clsGlobal.myMapiUtils.HrGMTToLocal(
-                                        utcToLocal).ToString();
+                                        clsUtilities.CheckIsDate(objJob.CorrespondingMessage.LastModificationTime)).ToString();
                                     switch (objJob.Action)
                                     {
                                         case clsGlobal.wisAction.Unassigned:
@@ -336,9 +332,7 @@ namespace SynchPST
         private void btnSelectNone_Click(object sender,
             EventArgs e)
         {
-            TreeListNodes Nodes = trlJobs.Nodes;
-
-            UnselectAllNodes(Nodes, false);
+            UnselectAllNodes(trlJobs.Nodes, false);
         }
 
         /// <summary>
@@ -376,9 +370,7 @@ namespace SynchPST
         private void btnSelectAll_Click(object sender,
             EventArgs e)
         {
-            TreeListNodes Nodes = trlJobs.Nodes;
-
-            UnselectAllNodes(Nodes, true);
+            UnselectAllNodes(trlJobs.Nodes, true);
         }
 
         private void trlJobs_NodeChanged(object sender,
