@@ -332,16 +332,16 @@ namespace SynchPST
         private void btnSelectNone_Click(object sender,
             EventArgs e)
         {
-            UnselectAllNodes(trlJobs.Nodes, false);
+            SetAllNodesChecked(trlJobs.Nodes, false);
         }
 
         /// <summary>
         /// Sets the check box and clsJob.Proceed together, so the shown state and the jobs to run
         /// match. Select All passes true and Select None passes false.
         /// </summary>
-        private void UnselectAllNodes(TreeListNodes myNodes, bool bolSelect)
+        private void SetAllNodesChecked(TreeListNodes myNodes, bool bolSelect)
         {
-            SiAuto.Main.EnterMethod(Gurock.SmartInspect.Level.Debug, "UnselectAllNodes");
+            SiAuto.Main.EnterMethod(Gurock.SmartInspect.Level.Debug, "SetAllNodesChecked");
             try
             {
                 foreach (TreeListNode thisNode in trlJobs.Nodes)
@@ -356,13 +356,13 @@ namespace SynchPST
                     // Check sub items
                     if (thisNode.HasChildren)
                     {
-                        UnselectAllNodes(thisNode.Nodes, bolSelect);
+                        SetAllNodesChecked(thisNode.Nodes, bolSelect);
                     }
                 }
             }
             finally
             {
-                SiAuto.Main.LeaveMethod(Gurock.SmartInspect.Level.Debug, "UnselectAllNodes");
+                SiAuto.Main.LeaveMethod(Gurock.SmartInspect.Level.Debug, "SetAllNodesChecked");
             }
 
         }
@@ -370,7 +370,7 @@ namespace SynchPST
         private void btnSelectAll_Click(object sender,
             EventArgs e)
         {
-            UnselectAllNodes(trlJobs.Nodes, true);
+            SetAllNodesChecked(trlJobs.Nodes, true);
         }
 
         private void trlJobs_NodeChanged(object sender,
