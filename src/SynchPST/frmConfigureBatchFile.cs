@@ -36,8 +36,7 @@ namespace SynchPST
             try
             {
                 myfolderBrowserDialog.ShowNewFolderButton = true;
-                DialogResult myResult = myfolderBrowserDialog.ShowDialog();
-                if (myResult == DialogResult.OK)
+                if (myfolderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {
                     String myDirectoryPath = myfolderBrowserDialog.SelectedPath;
                     // The directory box is read-only and not a tab stop, so this dialog is the
