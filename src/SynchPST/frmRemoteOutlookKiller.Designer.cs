@@ -33,7 +33,7 @@ namespace SynchPST {
 		}
 		
 		public bool KillRemoteOutlook(string strComputerName, Form myParentForm) {
-			bool KillRemoteOutlook = false;
+			bool bolOutlookClosed = false;
 			
 			Gurock.SmartInspect.SiAuto.Main.EnterMethod(Gurock.SmartInspect.Level.Debug, "KillRemoteOutlook");
 			Gurock.SmartInspect.SiAuto.Main.LogArray(Gurock.SmartInspect.Level.Debug, "Parameters", new object[] {
@@ -50,12 +50,12 @@ namespace SynchPST {
 				this.tmrCountDown.Enabled = true;
 				
 				this.ShowDialog(myParentForm);
-				KillRemoteOutlook = this.bolErfolg;
+				bolOutlookClosed = this.bolErfolg;
 			}
 			finally {
 				Gurock.SmartInspect.SiAuto.Main.LeaveMethod(Gurock.SmartInspect.Level.Debug, "KillRemoteOutlook");
 			}
-			return KillRemoteOutlook;
+			return bolOutlookClosed;
 		}
 		
 		private void tmrCountDown_Tick(object sender, System.EventArgs e) {
