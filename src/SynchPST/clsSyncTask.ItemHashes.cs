@@ -234,9 +234,9 @@ namespace SynchPST
                         try
                         {
                             int MAPITag = Convert.ToInt32("1000001E", 16);
-                            string strSourceHTML = (string)rdoSourceItem.Fields[MAPITag];
+                            string strSourcePlainBody = (string)rdoSourceItem.Fields[MAPITag];
 
-                            SiAuto.Main.LogString(Level.Debug, "Source PR_Body", strSourceHTML);
+                            SiAuto.Main.LogString(Level.Debug, "Source PR_Body", strSourcePlainBody);
                             string strSourceRTF = rdoSourceItem.RTFBody;
 
                             SiAuto.Main.LogString(Level.Debug, "Source RTF-Body", strSourceRTF);
@@ -255,9 +255,9 @@ namespace SynchPST
                         try
                         {
                             int MAPITag = Convert.ToInt32("1000001E", 16);
-                            string strTargetHTML = (string)rdoTargetItem.Fields[MAPITag];
+                            string strTargetPlainBody = (string)rdoTargetItem.Fields[MAPITag];
 
-                            SiAuto.Main.LogString(Level.Debug, "Target PR_Body", strTargetHTML);
+                            SiAuto.Main.LogString(Level.Debug, "Target PR_Body", strTargetPlainBody);
                             string strTargetRTF = rdoTargetItem.RTFBody;
 
                             SiAuto.Main.LogString(Level.Debug, "Target RTF-Body", strTargetRTF);
@@ -470,11 +470,11 @@ namespace SynchPST
             try
             {
                 StringBuilder sb = new StringBuilder();
-                string htmlBody = "";
+                string strBody = "";
 
                 try
                 {
-                    htmlBody = rdoMailItem.RTFBody;
+                    strBody = rdoMailItem.RTFBody;
                 }
                 catch (Exception ex)
                 {
@@ -492,10 +492,10 @@ namespace SynchPST
                     tmpBody = RemoveMailtoOrHTTPFromString(tmpBody, "<javascript:");
                     tmpBody = RemoveMailtoOrHTTPFromString(tmpBody, "<blocked:");
                     tmpBody = RemoveMailtoOrHTTPFromString(tmpBody, "<file:");
-                    htmlBody = tmpBody;
+                    strBody = tmpBody;
                 }
 
-                sb.Append(htmlBody);
+                sb.Append(strBody);
                 sb.Append(rdoMailItem.BCC);
                 sb.Append(rdoMailItem.Categories);
                 sb.Append(rdoMailItem.ExpiryTime.ToString());
@@ -517,10 +517,10 @@ namespace SynchPST
                 // skipped, so the rest of the fingerprint still counts.
                 try
                 {
-                    object obj3 = rdoMailItem.Fields[276889603L];
-                    if (obj3 != null)
+                    object objLastVerbExecuted = rdoMailItem.Fields[276889603L];
+                    if (objLastVerbExecuted != null)
                     {
-                        string strResult = obj3.ToString();
+                        string strResult = objLastVerbExecuted.ToString();
                         sb.Append(strResult);
                     }
                 }
