@@ -255,8 +255,8 @@ namespace SynchPST
                 string strMessageClass = string.Empty;
 
                 // LastName
-                object objSubject = myRow[2];
-                if (NotEmpyAndNotError(objSubject)) strIndexKey = objSubject.ToString();
+                object objLastName = myRow[2];
+                if (NotEmpyAndNotError(objLastName)) strIndexKey = objLastName.ToString();
 
                 object objGivenname = myRow[1];
                 if (NotEmpyAndNotError(objGivenname))
@@ -270,10 +270,10 @@ namespace SynchPST
                     strIndexKey = string.Format("{0} {1}", strIndexKey, objMiddleName);
                 }
 
-                object objLastname = myRow[3];
-                if (NotEmpyAndNotError(objLastname))
+                object objCompanyName = myRow[3];
+                if (NotEmpyAndNotError(objCompanyName))
                 {
-                    strIndexKey = string.Format("{0} {1}", strIndexKey, objLastname);
+                    strIndexKey = string.Format("{0} {1}", strIndexKey, objCompanyName);
                 }
 
                 // Trim removes the leading blank left behind when column 2 is empty. If all four
@@ -281,10 +281,10 @@ namespace SynchPST
                 strIndexKey = strIndexKey.Trim();
                 if (strIndexKey == string.Empty)
                 {
-                    object objSubject1 = myRow[0];
-                    if (NotEmpyAndNotError(objSubject1))
+                    object objSubject = myRow[0];
+                    if (NotEmpyAndNotError(objSubject))
                     {
-                        strIndexKey = objSubject1.ToString();
+                        strIndexKey = objSubject.ToString();
                         strIndexKey = strIndexKey.Trim();
                     }
                     else
