@@ -46,14 +46,14 @@ namespace SynchPST
                 object objBegin = myRow[1];
                 // Stays at 1900-01-01 when the start column is empty or holds the error value; in
                 // that case only a blank is appended to the key.
-                DateTime mintime = new DateTime(1900, 1, 1);
+                DateTime datStart = new DateTime(1900, 1, 1);
                 if (NotEmpyAndNotError(objBegin))
                 {
-                    mintime = clsUtilities.CheckIsDate(objBegin);
-                    string strMintime = mintime.ToString();
+                    datStart = clsUtilities.CheckIsDate(objBegin);
+                    string strStart = datStart.ToString();
                     // The date goes into the key through ToString(), which uses the current
                     // culture, so keys built under different culture settings will not match.
-                    strIndexKey += strMintime;
+                    strIndexKey += strStart;
                 }
                 else strIndexKey += " "; // empty field
 
@@ -135,15 +135,15 @@ namespace SynchPST
 
                 strIndexKey = string.Format("{0}{1}", strIndexKey, cstrTrennerEinzeln);
 
-                // Lastdate
-                object objLastdate = myRow[1];
+                // SentOn
+                object objSentOn = myRow[1];
 
-                DateTime mintime = new DateTime(1900, 1, 1);
-                if (NotEmpyAndNotError(objLastdate))
+                DateTime datSentOn = new DateTime(1900, 1, 1);
+                if (NotEmpyAndNotError(objSentOn))
                 {
-                    mintime = clsUtilities.CheckIsDate(objLastdate);
-                    string strMintime = mintime.ToString();
-                    strIndexKey += strMintime;
+                    datSentOn = clsUtilities.CheckIsDate(objSentOn);
+                    string strSentOn = datSentOn.ToString();
+                    strIndexKey += strSentOn;
                 }
                 else strIndexKey += " ";
 
@@ -173,9 +173,9 @@ namespace SynchPST
                 object objCreationTime = myRow[5];
                 // Stays at 1900-01-01 when the creation time is missing. Unlike
                 // LastModificationTime it gets no fallback below.
-                DateTime mincreatime = new DateTime(1900, 1, 1);
+                DateTime datCreationTime = new DateTime(1900, 1, 1);
                 if (NotEmpyAndNotError(objCreationTime))
-                    mincreatime = clsUtilities.CheckIsDate(objCreationTime);
+                    datCreationTime = clsUtilities.CheckIsDate(objCreationTime);
 
                 object objSensitivity = myRow[9];
                 if (NotEmpyAndNotError(objSensitivity)) int.TryParse(objSensitivity.ToString(), out intSensitivity);
@@ -206,7 +206,7 @@ namespace SynchPST
                 myMessage.Subject = strIndexKey;
                 myMessage.EntryId = clsGlobal.myMapiUtils.HrArrayToString(myRow[2]);
                 myMessage.LastModificationTime = clsUtilities.CheckIsDate(myRow[3]);
-                myMessage.CreationTime = mincreatime;
+                myMessage.CreationTime = datCreationTime;
                 myMessage.Unread = bolUnRead;
                 myMessage.StoreId = strFolderStoreId;
 
