@@ -838,12 +838,12 @@ namespace SynchPST
                             {
                                 string strFolderName;
                                 // Split the leftmost element and clean-up
-                                int intHyphenPos = strFolderPath.IndexOf("\\");
+                                int intBackslashPos = strFolderPath.IndexOf("\\");
                                 strFolderName = string.Empty;
-                                if (intHyphenPos >= 0)
+                                if (intBackslashPos >= 0)
                                 {
-                                    strFolderName = strFolderPath.Substring(0, intHyphenPos);
-                                    strFolderPath = strFolderPath.Substring(intHyphenPos + 1);
+                                    strFolderName = strFolderPath.Substring(0, intBackslashPos);
+                                    strFolderPath = strFolderPath.Substring(intBackslashPos + 1);
 
                                     // The parent folder is released before the next level is
                                     // looked up. Only mySubFolders is needed to go deeper.
@@ -973,12 +973,12 @@ namespace SynchPST
                             string strFolderName;
                             RDOFolder tempFolder = null;
                             // Split the leftmost element and clean-up
-                            int intHyphenPos = strFolderPath.IndexOf("\\");
+                            int intBackslashPos = strFolderPath.IndexOf("\\");
                             strFolderName = string.Empty;
-                            if (intHyphenPos >= 0)
+                            if (intBackslashPos >= 0)
                             {
-                                strFolderName = strFolderPath.Substring(0, intHyphenPos);
-                                strFolderPath = strFolderPath.Substring(intHyphenPos + 1);
+                                strFolderName = strFolderPath.Substring(0, intBackslashPos);
+                                strFolderPath = strFolderPath.Substring(intBackslashPos + 1);
 
                                 clsUtilities.ReleaseCOMIfNotNull(tempFolder);
                                 tempFolder = null;
