@@ -511,22 +511,22 @@ namespace SynchPST
             {
 
                 int _Count =lstStoredMessages.Count;
-                Dictionary<String, clsMessage> myMessagesDestination;
-                Dictionary<String, clsMessage> myMessagesSource;
+                Dictionary<String, clsMessage> myMessagesSearched;
+                Dictionary<String, clsMessage> myMessagesToMark;
 
                 // The caption starts as Source and becomes Target when bolSearchSource is true. It
                 // names the side whose items may be marked, not the side being searched.
                 String strOutput = Properties.Resources.Source;
                 if (bolSearchSource == true)
                 {
-                    myMessagesDestination = mySyncFolder.SourceMessages;
-                    myMessagesSource = mySyncFolder.TargetMessages;
+                    myMessagesSearched = mySyncFolder.SourceMessages;
+                    myMessagesToMark = mySyncFolder.TargetMessages;
                     strOutput = Properties.Resources.Target;
                 }
                 else
                 {
-                    myMessagesDestination = mySyncFolder.TargetMessages;
-                    myMessagesSource = mySyncFolder.SourceMessages;
+                    myMessagesSearched = mySyncFolder.TargetMessages;
+                    myMessagesToMark = mySyncFolder.SourceMessages;
                 }
 
                 if (_Count > 0)
@@ -547,11 +547,11 @@ namespace SynchPST
                         break;
                     }
 
-                    if (!myMessagesDestination.ContainsKey(_Key))
+                    if (!myMessagesSearched.ContainsKey(_Key))
                     {
-                        if (myMessagesSource.ContainsKey(_Key))
+                        if (myMessagesToMark.ContainsKey(_Key))
                         {
-                            myMessagesSource[_Key].Action = clsGlobal.wisAction.Delete;
+                            myMessagesToMark[_Key].Action = clsGlobal.wisAction.Delete;
                         }
                     }
 
