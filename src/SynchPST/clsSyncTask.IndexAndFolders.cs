@@ -397,15 +397,12 @@ namespace SynchPST
         /// <returns>Label</returns>
         private static string ReplaceNewLines(string strField)
         {
-            string strReturn = string.Empty;
-
             // Convert.ToChar(" ") yields the blank character. Both CR and LF become blanks, so
             // "a\r\nb" becomes "a  b", with two blanks.
             strField = strField.Replace('\n', Convert.ToChar(" "));
             strField = strField.Replace('\r', Convert.ToChar(" "));
 
-            strReturn = strField;
-            return strReturn;
+            return strField;
         }
 
 
@@ -597,8 +594,7 @@ namespace SynchPST
             SiAuto.Main.LogArray(Level.Debug, "Parameters", bolSourceSide, myFolder.Name, intRows);
             try
             {
-                string strDisplay = Properties.Resources.IndexOfFolderIsBeingCreated;
-                OnProgressCaptionHandler(string.Format(strDisplay, myFolder.Name), bolSourceSide);
+                OnProgressCaptionHandler(string.Format(Properties.Resources.IndexOfFolderIsBeingCreated, myFolder.Name), bolSourceSide);
                 // The maximum is rows + 1, so the bar never reaches its end while the indexing is
                 // running.
                 OnProgressGesamtHandler(string.Format(Properties.Resources.X0ofXXareProcessed, intRows + 1));

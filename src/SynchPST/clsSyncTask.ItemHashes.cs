@@ -502,8 +502,7 @@ namespace SynchPST
                 sb.Append(rdoMailItem.FlagStatus);
                 // The due date is read as a named property and becomes an empty string when it is
                 // missing or unreadable, so absent values on both sides compare equal.
-                string tmpDueDate = GetItemDueDate(rdoMailItem);
-                sb.Append(tmpDueDate);
+                sb.Append(GetItemDueDate(rdoMailItem));
                 sb.Append(rdoMailItem.Importance);
                 sb.Append(rdoMailItem.Mileage);
                 sb.Append(rdoMailItem.NoAging);
@@ -520,8 +519,7 @@ namespace SynchPST
                     object objLastVerbExecuted = rdoMailItem.Fields[276889603L];
                     if (objLastVerbExecuted != null)
                     {
-                        string strResult = objLastVerbExecuted.ToString();
-                        sb.Append(strResult);
+                        sb.Append(objLastVerbExecuted.ToString());
                     }
                 }
                 catch
@@ -684,9 +682,7 @@ namespace SynchPST
                 sb.Append(rdoAppointment.IsRecurring);
                 if (!bolNoPattern)
                 {
-                    string tmpRecurrencePattern = GetRecurrencePattern(rdoAppointment);
-
-                    sb.Append(tmpRecurrencePattern);
+                    sb.Append(GetRecurrencePattern(rdoAppointment));
                 }
                 retValue = sb.ToString();
                 retValue = clsUtilities.TrimAll(retValue);
@@ -726,8 +722,7 @@ namespace SynchPST
                         sb.Append(myPattern.DayOfWeekMask);
                         // The description is read through a helper that swallows errors, because
                         // some patterns throw on Description.
-                        string tmpPattern = GetPatternDescription(myPattern);
-                        sb.Append(tmpPattern);
+                        sb.Append(GetPatternDescription(myPattern));
                         // If any property throws, the properties appended before it stay in the
                         // builder and the rest are dropped. The fingerprint is then partial but
                         // deterministic for the same item.
@@ -756,8 +751,7 @@ namespace SynchPST
                         myExceptions = myPattern.Exceptions;
                         if (myExceptions.Count > 0)
                         {
-                            string tmpExcpetions = GetPatternExceptions(myExceptions);
-                            sb.Append(tmpExcpetions);
+                            sb.Append(GetPatternExceptions(myExceptions));
                         }
 
                     }
