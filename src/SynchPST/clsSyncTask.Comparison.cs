@@ -110,14 +110,14 @@ namespace SynchPST
 							// default item type 0 = mail item, 6 = post item
 							if (rdoSourceFolder != null)
 							{
-                                if (rdoSourceFolder.DefaultItemType == 0 ||
-                                    rdoSourceFolder.DefaultItemType == 6)
+                                if (rdoSourceFolder.DefaultItemType == rdoDefaultItemType.olMailItem ||
+                                    rdoSourceFolder.DefaultItemType == rdoDefaultItemType.olPostItem)
                                     bolIsMailFolder = true;
 							}
 							else
 							{
-                                if (rdoTargetFolder.DefaultItemType == 0 ||
-                                    rdoTargetFolder.DefaultItemType == 6)
+                                if (rdoTargetFolder.DefaultItemType == rdoDefaultItemType.olMailItem ||
+                                    rdoTargetFolder.DefaultItemType == rdoDefaultItemType.olPostItem)
                                     bolIsMailFolder = true;
 							}
 
