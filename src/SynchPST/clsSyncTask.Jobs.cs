@@ -236,14 +236,15 @@ namespace SynchPST
         /// <summary>
         /// PushJob
         /// </summary>
-        private void ProceedPushJob(clsJob myJob, RDOStore _myTargetStore, RDOStore _mySourceStore)
+        private void ProceedPushJob(clsJob myJob, RDOStore _mySourceStore, RDOStore _myTargetStore)
         {
             SiAuto.Main.EnterMethod("ProceedPushJob");
 
             try
             {
-                // A push reuses the get logic with the two stores passed in swapped order.
-                ProceedGetJob(myJob, _myTargetStore, _mySourceStore, true);
+                // A push reuses the get logic. ProceedJobs passes the two stores in swapped order
+                // compared with a get, so the source store comes first here.
+                ProceedGetJob(myJob, _mySourceStore, _myTargetStore, true);
             }
             finally
             {
