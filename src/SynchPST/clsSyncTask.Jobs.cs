@@ -57,7 +57,7 @@ namespace SynchPST
                         if (myFolder == null)
                         {
                             RDOFolder myParentFolder = null;
-                            RDOFolder myNewFolder = null;
+                            RDOFolder myChildFolder = null;
 
                             SiAuto.Main.LogMessage(string.Format("Folder '{0}' on the {1} side must be created", aFolder, side));
 
@@ -78,7 +78,7 @@ namespace SynchPST
 
                             //we got our Parent, and we can begin checking all subfolders
                             RDOFolders myParentFolders;
-                            myNewFolder = null;
+                            myChildFolder = null;
 
                             string[] splitter = { "\\" };
                             string[] subfolders = aFolder.Split(splitter, StringSplitOptions.RemoveEmptyEntries);
@@ -111,9 +111,9 @@ namespace SynchPST
                                     break;
                                 }
 
-                                myNewFolder = GetSubFolderByName(myParentFolders, currentfoldername);
+                                myChildFolder = GetSubFolderByName(myParentFolders, currentfoldername);
 
-                                if (myNewFolder == null)
+                                if (myChildFolder == null)
                                 {
                                     // If the other store does not have this partial path, nothing
                                     // is created, and the existing myParentFolder is kept as the
@@ -159,7 +159,7 @@ namespace SynchPST
                                     // level.
                                     clsUtilities.ReleaseCOMIfNotNull(myParentFolder);
                                     myParentFolder = null;
-                                    myParentFolder = myNewFolder;
+                                    myParentFolder = myChildFolder;
                                 }
 
                                 currentrelativepath += @"\";
@@ -170,8 +170,8 @@ namespace SynchPST
                             }
                             clsUtilities.ReleaseCOMIfNotNull(myParentFolder);
                             myParentFolder = null;
-                            clsUtilities.ReleaseCOMIfNotNull(myNewFolder);
-                            myNewFolder = null;
+                            clsUtilities.ReleaseCOMIfNotNull(myChildFolder);
+                            myChildFolder = null;
                         }
 
                         clsUtilities.ReleaseCOMIfNotNull(myFolder);
@@ -670,14 +670,14 @@ namespace SynchPST
                 // fallback throws as well, the outer catch leaves the result false.
                 bolResult = true;
 
-                int numstores2 = myStores.Count;
+                int numstoresAfterCopy = myStores.Count;
 
                 // If the copy made the session's store count grow, the store at the last index is
                 // taken to be one opened as a side effect of the copy and is removed again. For
                 // example, 3 stores before the copy and 4 after means store 4 is removed.
-                if (numstores2 > numstores)
+                if (numstoresAfterCopy > numstores)
                 {
-                    RDOStore myStore = myStores.Item(numstores2, clsUtilities.missing);
+                    RDOStore myStore = myStores.Item(numstoresAfterCopy, clsUtilities.missing);
                     myStore.Remove();
                     clsUtilities.ReleaseCOMIfNotNull(myStore);
                     myStore = null;
@@ -703,12 +703,12 @@ namespace SynchPST
         private static int GetNumberOfItemsOfFolder(RDOFolder myTargetFolder)
         {
             SiAuto.Main.EnterMethod("clsSyncTask.GetNumberOfItemsOfFolder");
-            int i = 0;
+            int intNumberOfItems = 0;
             try
             {
 
                 RDOItems myItems = myTargetFolder.Items;
-                i = myItems.Count;
+                intNumberOfItems = myItems.Count;
                 clsUtilities.ReleaseCOMIfNotNull(myItems);
                 myItems = null;
             }
@@ -716,7 +716,7 @@ namespace SynchPST
             {
                 SiAuto.Main.LeaveMethod("clsSyncTask.GetNumberOfItemsOfFolder");
             }
-            return i;
+            return intNumberOfItems;
         }
 
         /// <summary>
@@ -824,13 +824,13 @@ namespace SynchPST
                                 //count entries of source folder
                                 clsUtilities.ReleaseCOMIfNotNull(myItems);
                                 myItems = myParentFolder.Items;
-                                int nSourceFolder2 = myItems.Count;
-                                SiAuto.Main.LogDebug(string.Format("{0} after Deletion", nSourceFolder2));
+                                int nSourceFolderAfterMove = myItems.Count;
+                                SiAuto.Main.LogDebug(string.Format("{0} after Deletion", nSourceFolderAfterMove));
 
                                 // The move counts as successful only if the parent folder's item
                                 // count changed. A Move call that throws, or that leaves the count
                                 // the same, makes the method return false.
-                                if (nSourceFolder != nSourceFolder2)
+                                if (nSourceFolder != nSourceFolderAfterMove)
                                 {
                                     result = true;
                                 }
