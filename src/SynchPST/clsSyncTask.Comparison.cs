@@ -45,11 +45,11 @@ namespace SynchPST
 						if(this.CheckDeletedItems)
 							bolDeleted = this.WasFolderDeleted(mySyncFolder.FolderPath, ref bolSourceDeleted, ref bolTargetDeleted);
 
-						clsJob deleteJob;
-						deleteJob = new clsJob();
+						clsJob folderJob;
+						folderJob = new clsJob();
 						if (bolSourceDeleted || bolTargetDeleted)
 						{
-							CheckFolderForDeletion(mySyncFolder, deleteJob, bolSourceDeleted, bolTargetDeleted, rdoSourceFolder, rdoTargetFolder);					
+							CheckFolderForDeletion(mySyncFolder, folderJob, bolSourceDeleted, bolTargetDeleted, rdoSourceFolder, rdoTargetFolder);					
 						}
 
 						if (rdoSourceFolder != null)
@@ -158,7 +158,7 @@ namespace SynchPST
 
 							if (bolDeleted)
 							{
-								myJobs.Add(deleteJob);
+								myJobs.Add(folderJob);
 							}
 							else
 							{
@@ -190,24 +190,24 @@ namespace SynchPST
 
 									if (bolDoCreation)
 									{
-										deleteJob.Folder = new clsSyncFolder();
+										folderJob.Folder = new clsSyncFolder();
 										if (rdoSourceFolder == null)
 										{
-											deleteJob.Action = clsGlobal.wisAction.CreateFolderSource;
-											deleteJob.Folder.TargetEntryId = rdoTargetFolder.EntryID;
-											deleteJob.Folder.TargetStoreId = rdoTargetFolder.StoreID;
+											folderJob.Action = clsGlobal.wisAction.CreateFolderSource;
+											folderJob.Folder.TargetEntryId = rdoTargetFolder.EntryID;
+											folderJob.Folder.TargetStoreId = rdoTargetFolder.StoreID;
 										}
 										if (rdoTargetFolder == null)
 										{
-											deleteJob.Action = clsGlobal.wisAction.CreateFolderTarget;
-											deleteJob.Folder.SourceEntryId = rdoSourceFolder.EntryID;
-											deleteJob.Folder.SourceStoreId = rdoSourceFolder.StoreID;
+											folderJob.Action = clsGlobal.wisAction.CreateFolderTarget;
+											folderJob.Folder.SourceEntryId = rdoSourceFolder.EntryID;
+											folderJob.Folder.SourceStoreId = rdoSourceFolder.StoreID;
 										}
-										deleteJob.FolderPath = mySyncFolder.FolderPath;
-										deleteJob.Proceed = true;
+										folderJob.FolderPath = mySyncFolder.FolderPath;
+										folderJob.Proceed = true;
 
 										// now add job
-										myJobs.Add(deleteJob);
+										myJobs.Add(folderJob);
 									}
 								}
 							}
