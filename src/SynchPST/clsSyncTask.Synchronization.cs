@@ -712,10 +712,10 @@ namespace SynchPST
 
                         current++;
 
-                        string caption1 = SynchPST.Properties.Resources.X0OfX1FoldersAreBeingIndexed;
-                        caption1 = string.Format(caption1, current, gesamt);
+                        string caption = SynchPST.Properties.Resources.X0OfX1FoldersAreBeingIndexed;
+                        caption = string.Format(caption, current, gesamt);
 
-                        OnProgressGesamtHandler(string.Format("{0}: {1}", caption1, oneJob.FolderPath));
+                        OnProgressGesamtHandler(string.Format("{0}: {1}", caption, oneJob.FolderPath));
                         OnProgressValueHandler(current);
 
                         TimeSpan ts = System.DateTime.Now - lastUpdate;
@@ -727,12 +727,12 @@ namespace SynchPST
                             TimeSpan dauer = System.DateTime.Now - start;
 
                             // Elapsed seconds are truncated to whole seconds. During the first
-                            // second speed is 0, so the estimated finish is simply now. For
+                            // second it is 0, so the estimated finish is simply now. For
                             // example, 10 s for 5 of 20 folders gives 2 s per folder and a finish
                             // 30 s ahead.
-                            int speed = (int)dauer.TotalSeconds;
+                            int elapsedSeconds = (int)dauer.TotalSeconds;
 
-                            double perFolder = (double)speed / current;
+                            double perFolder = (double)elapsedSeconds / current;
 
                             System.DateTime finish = DateTime.Now.AddSeconds((perFolder * (gesamt - current)));
 
