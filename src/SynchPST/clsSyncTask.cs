@@ -12,7 +12,7 @@ namespace SynchPST
     {
         #region Const
         private const string cstrTrennerEinzeln = @"@@";
-        private const string cstrEmpty = @" ";
+        private const string cstrSpace = @" ";
         private const string cstrError = "Error";
         #endregion Const
 
