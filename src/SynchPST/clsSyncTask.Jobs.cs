@@ -318,8 +318,7 @@ namespace SynchPST
                             subject = myJob.CorrespondingMessage.Subject;
                         }
 
-                        String folderpath = myJob.FolderPath;
-                        SiAuto.Main.LogMessage(string.Format("Copying Item '{0}' to {1} Folder '{2}'", subject, sidestring, folderpath));
+                        SiAuto.Main.LogMessage(string.Format("Copying Item '{0}' to {1} Folder '{2}'", subject, sidestring, myJob.FolderPath));
 
                         string strSourceItemEntryId;
                         string strTargetFolderEntryId;
@@ -766,8 +765,7 @@ namespace SynchPST
                 else
                 {
                     SiAuto.Main.LogMessage(string.Format("Deleting Item '{0}' in Folder '{1}'", subject, myJob.FolderPath));
-                    bool result = DeleteItem(myMessage);
-                    if (result)
+                    if (DeleteItem(myMessage))
                     {
                         // The removal is done on the side the deleted message came from, using its
                         // subject as the key.
@@ -884,8 +882,7 @@ namespace SynchPST
                     sideString = "Target";
                 }
 
-                string message = string.Format("Deleting Folder '{0}' in {1}", myJob.FolderPath, sideString);
-                SiAuto.Main.LogMessage(message);
+                SiAuto.Main.LogMessage(string.Format("Deleting Folder '{0}' in {1}", myJob.FolderPath, sideString));
 
 
 

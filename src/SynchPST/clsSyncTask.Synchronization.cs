@@ -568,8 +568,7 @@ namespace SynchPST
                 using (frmPreview myPreview = new frmPreview())
                 {
                     myPreview.ReadData(this.myJobs, strSourceRootName, strTargetRootName, frmParent);
-                    DialogResult myDialogResult = myPreview.ShowDialog(frmParent);
-                    if (myDialogResult == DialogResult.OK)
+                    if (myPreview.ShowDialog(frmParent) == DialogResult.OK)
                     {
                         bolGoOn = true;
                         // Jobs the user deselected in the preview are removed before execution.
