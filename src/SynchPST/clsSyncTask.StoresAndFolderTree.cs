@@ -660,7 +660,7 @@ namespace SynchPST {
         /// <returns></returns>
         private bool IsFolderHidden(RDOFolder myFolder)
         {
-            bool bolIsNotHidden = true;
+            bool bolIsHidden = true;
             SiAuto.Main.EnterMethod(Gurock.SmartInspect.Level.Debug, "IsFolderHidden");            
             SiAuto.Main.LogArray(Gurock.SmartInspect.Level.Debug, "Parameters", new object[] { myFolder.Name });
             try
@@ -670,11 +670,11 @@ namespace SynchPST {
 
                 if (obj == null)
                 {
-                    bolIsNotHidden = false;
+                    bolIsHidden = false;
                 }
                 else
                 {
-                    bolIsNotHidden = (bool)obj;
+                    bolIsHidden = (bool)obj;
                     SiAuto.Main.LogDebug("Folder is hidden");
                 }
                 obj = null;
@@ -687,7 +687,7 @@ namespace SynchPST {
             {
                 SiAuto.Main.LeaveMethod(Gurock.SmartInspect.Level.Debug, "IsFolderHidden");
             }
-            return bolIsNotHidden;
+            return bolIsHidden;
         }
 
         public bool GetAllFolders(bool bolLeft)
