@@ -666,18 +666,18 @@ namespace SynchPST {
             try
             {
                 //http://schemas.microsoft.com/mapi/proptag/0x10f4000b - Attr_Hidden
-                object obj = myFolder.get_Fields(284426251);
+                object myHiddenAttribute = myFolder.get_Fields(284426251);
 
-                if (obj == null)
+                if (myHiddenAttribute == null)
                 {
                     bolIsHidden = false;
                 }
                 else
                 {
-                    bolIsHidden = (bool)obj;
+                    bolIsHidden = (bool)myHiddenAttribute;
                     SiAuto.Main.LogDebug("Folder is hidden");
                 }
-                obj = null;
+                myHiddenAttribute = null;
             }
             catch (Exception ex)
             {
