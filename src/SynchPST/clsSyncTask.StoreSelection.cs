@@ -941,9 +941,9 @@ namespace SynchPST
                                     // The password is stored encrypted with the same key used for
                                     // decryption above. The two must stay in step, or saved
                                     // passwords stop being usable.
-                                    string strWithCommentEncrypted = clsEncryption.EncryptString(strPassword,
+                                    string strPasswordEncrypted = clsEncryption.EncryptString(strPassword,
                                                                                                  "<ENCRYPTION_KEY>");
-                                    currProp.Password = strWithCommentEncrypted;
+                                    currProp.Password = strPasswordEncrypted;
                                     currProp.Save();
                                 }
                                 else
