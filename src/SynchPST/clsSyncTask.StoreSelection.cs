@@ -599,10 +599,10 @@ namespace SynchPST
                             {
                                 // This is the folder, not the file name. The message and log
                                 // report the directory that lacks write access.
-                                string strFileNameOnly = Path.GetDirectoryName(strFileName);
-                                MessageBox.Show(string.Format(Resources.YouDontHaveWriteAccess, strFileNameOnly, Environment.NewLine));
+                                string strFolderName = Path.GetDirectoryName(strFileName);
+                                MessageBox.Show(string.Format(Resources.YouDontHaveWriteAccess, strFolderName, Environment.NewLine));
                                 SiAuto.Main.LogMessage(string.Format("No write permission for folder '{0}'",
-                                                            strFileNameOnly));
+                                                            strFolderName));
                             }
                         }
 
