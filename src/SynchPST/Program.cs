@@ -100,10 +100,10 @@ namespace SynchPST
             //Start 
             if (bolGo == true)
             {
-                string strDebug = clsUtilities.GetStartParameters();
+                string strStartParameters = clsUtilities.GetStartParameters();
 
                 //Start Splashscreen
-                if (!strDebug.Contains("/hide"))
+                if (!strStartParameters.Contains("/hide"))
                 {
                     clsGlobal.myFrmSplashScreen = new frmSplash();
                     clsGlobal.myFrmSplashScreen.Show();
