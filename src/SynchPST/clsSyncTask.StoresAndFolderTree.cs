@@ -934,7 +934,7 @@ namespace SynchPST {
                 // Removes from the highest index down, because removing a store shifts the
                 // positions of the stores after it. With three stores the loop removes #3, #2 and
                 // then #1.
-                for (int intRemoteStoreNumber = (int)intRemoteStoreCount; intRemoteStoreNumber > 0; intRemoteStoreNumber--)
+                for (int intRemoteStoreNumber = intRemoteStoreCount; intRemoteStoreNumber > 0; intRemoteStoreNumber--)
                 {
                     SiAuto.Main.LogMessage(string.Format("Removing Store #{0}", intRemoteStoreNumber));
                     // An exception stops the loop, and any stores with lower numbers stay in the
