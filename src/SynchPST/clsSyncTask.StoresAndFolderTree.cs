@@ -85,9 +85,7 @@ namespace SynchPST {
                 {
                     // The store is always added to the remote session. On failure the exception is
                     // logged and null is returned.
-                    RDOPstStore myNewStore = newStores.AddPstStoreWithPassword(strFileName, clsUtilities.missing, clsUtilities.missing, strPassword, true, clsUtilities.missing);
-
-                    store = (RDOStore)myNewStore;
+                    store = (RDOStore)newStores.AddPstStoreWithPassword(strFileName, clsUtilities.missing, clsUtilities.missing, strPassword, true, clsUtilities.missing);
                 }
                 catch (Exception ex)
                 {
@@ -847,8 +845,6 @@ namespace SynchPST {
 
         public static DevExpress.XtraTreeList.Nodes.TreeListNode FindNode(ref TreeList trvTree, clsSyncFolder mySyncFolder, bool bolFindExactNode)
         {
-            DevExpress.XtraTreeList.Nodes.TreeListNode resultNode = null;
-
             string strSearchPath = mySyncFolder.FolderPath;
             // Searches for the parent by cutting the last path segment, so "Inbox\Sub\Deep"
             // becomes "Inbox\Sub". A path without a backslash is searched unchanged.
@@ -864,9 +860,7 @@ namespace SynchPST {
             TreeListOperationFindNodeByTag myOpFindParent = new TreeListOperationFindNodeByTag(strSearchPath);
 
             trvTree.NodesIterator.DoOperation(myOpFindParent);
-            resultNode = myOpFindParent.Node;
-           
-            return resultNode;
+            return myOpFindParent.Node;
         }
 
         #endregion
